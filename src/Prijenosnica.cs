@@ -83,10 +83,10 @@ namespace ZendeRio
             }
 
             // NumericUpDown has no public setting for its spin-button width. The private field is
-            // set by reflection to 40 so the arrows are easier to hit on a touch screen. This
-            // depends on that private field name existing.
+            // set by reflection to 40 so the arrows are easier to hit on a touch screen. Where
+            // that private field does not exist (Mono), the default width stays.
             var t = typeof(NumericUpDown).GetField("defaultButtonsWidth", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
-            t.SetValue(nudKolicina, 40);
+            t?.SetValue(nudKolicina, 40);
 
             FormBorderStyle = FormBorderStyle.None;
         }

@@ -77,7 +77,7 @@ namespace ZendeRio
 
             // Forsiranje širine numeric up down buttona
             FieldInfo fi = typeof(NumericUpDown).GetField("defaultButtonsWidth", BindingFlags.Instance | BindingFlags.NonPublic);
-            fi.SetValue(nudKolicina, 80);
+            fi?.SetValue(nudKolicina, 80);
 
             // Fullscreen
             FormBorderStyle = FormBorderStyle.None;
