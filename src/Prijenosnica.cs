@@ -399,11 +399,12 @@ namespace ZendeRio
         /// <summary>
         /// Fills the article panel from the selected row and sets the edit limit to the requested
         /// quantity. It also repaints row colours, because the grid is re-bound and edited
-        /// elsewhere and this is where the colours are refreshed.
+        /// elsewhere and this is where the colours are refreshed. Mono raises it also while the
+        /// grid is unbound or disposed, and then the panel is left as it is.
         /// </summary>
         private void dgPrijenosnica_SelectionChanged(object sender, EventArgs e)
         {
-            if (dgPrijenosnica.SelectedRows.Count == 1 && dgPrijenosnica.Rows != null)
+            if (dgPrijenosnica.SelectedRows.Count == 1 && dgPrijenosnica.Rows != null && dgPrijenosnica.CurrentRow != null && !Disposing)
             {
                 tbSifra.Text = dgPrijenosnica.CurrentRow.Cells[0].Value.ToString();
                 tbBCA.Text = dgPrijenosnica.CurrentRow.Cells[1].Value.ToString();
@@ -1566,16 +1567,13 @@ namespace ZendeRio
                                     "SELECT COUNT(BrojOtprem) FROM ROTPREM WHERE BrojPoduzeca = @BP AND GodinaKnj = @GK AND DatumOtprem = @DT AND BrojSklad = @OdSkl AND ŠifraKom = @ZaSkl AND BrojOtprem = @BI AND Knjižen = 0";
                     break;
                 case 3:
-                    // For option 3 both counts already require Knjižen = 0, so a posted document
-                    // gives a zero count here and is reported as not existing rather than as
-                    // posted.
                     TableProv = "DECLARE @BP int SET @BP = 1" + Environment.NewLine +
                                 "DECLARE @OdSkl int SET @OdSkl = " + SSkl.ToString() + Environment.NewLine +
                                 "DECLARE @ZaSkl int SET @ZaSkl = " + ZaSkl.ToString() + Environment.NewLine +
                                 "DECLARE @GK int SET @GK = " + DateTime.Now.Year.ToString() + Environment.NewLine +
                                 "DECLARE @DT datetime SET @DT = @DTD" + Environment.NewLine +
                                 "DECLARE @BI int SET @BI = " + BI.ToString() + Environment.NewLine +
-                                "SELECT COUNT(BrojPrimop) FROM MPRIMOP WHERE BrojPoduzeca = @BP AND GodinaKnj = @GK AND SifSklad1 = @OdSkl AND SifSklad2 = @ZaSkl AND BrojPrimop = @BI AND Knjižen = 0";
+                                "SELECT COUNT(BrojPrimop) FROM MPRIMOP WHERE BrojPoduzeca = @BP AND GodinaKnj = @GK AND SifSklad1 = @OdSkl AND SifSklad2 = @ZaSkl AND BrojPrimop = @BI";
                     TableProvera = "DECLARE @BP int SET @BP = 1" + Environment.NewLine +
                                     "DECLARE @OdSkl int SET @OdSkl = " + SSkl.ToString() + Environment.NewLine +
                                     "DECLARE @ZaSkl int SET @ZaSkl = " + ZaSkl.ToString() + Environment.NewLine +

@@ -1148,7 +1148,7 @@ select SifraMat, BarCode, NazivMat, Količina, Izdato from BOSkladisteS where Br
                       "DECLARE @GK int SET @GK = " + DateTime.Now.Year + Environment.NewLine +
                       "DECLARE @DT datetime SET @DT = @DTD" + Environment.NewLine +
                       "DECLARE @BI int SET @BI = " + BI + Environment.NewLine +
-                      "SELECT COUNT(BrojPrimop) FROM MPRIMOP WHERE BrojPoduzeca = @BP AND GodinaKnj = @GK AND SifSklad1 = @OdSkl AND SifSklad2 = @ZaSkl AND BrojPrimop = @BI AND Knjižen = 0";
+                      "SELECT COUNT(BrojPrimop) FROM MPRIMOP WHERE BrojPoduzeca = @BP AND GodinaKnj = @GK AND SifSklad1 = @OdSkl AND SifSklad2 = @ZaSkl AND BrojPrimop = @BI";
                     SqlStr2 = @"DECLARE @BP int SET @BP = 1" + Environment.NewLine +
                       "DECLARE @OdSkl int SET @OdSkl = " + SSkl + Environment.NewLine +
                       "DECLARE @ZaSkl int SET @ZaSkl = " + ZaSkl + Environment.NewLine +

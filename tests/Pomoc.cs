@@ -195,11 +195,12 @@ namespace ZendeRio.Tests
         }
 
         /// <summary>
-        /// Logs Ana in, and opens document broj as kind opcija from the list's first page.
+        /// Logs Ana in, unless the list is open, and opens document broj as kind opcija from the
+        /// list's first page.
         /// </summary>
         public static Form Otvori(int broj, int opcija)
         {
-            Prijavi(Pokreni(), "Ana", "ana1");
+            if (brineVex.skladiste == null || !brineVex.skladiste.Visible) { Prijavi(Pokreni(), "Ana", "ana1"); }
             Skladiste s = brineVex.skladiste;
             Cekaj(() => s.Visible);
             K<ComboBox>(s, "cbOpcija").SelectedIndex = opcija - 1;
