@@ -137,7 +137,7 @@ namespace ZendeRio
         void bs_PositionChanged(object sender, EventArgs e)
         {
             dgSpisak.DataSource = tabele[bs.Position];
-            dgSpisak.Columns[4].DefaultCellStyle.Format = "dd.MM.yyyy";
+            dgSpisak.Columns[4].DefaultCellStyle.Format = "dd.MM.";
         }
 
         private void Izbor_Changed(object sender, EventArgs e)
@@ -228,7 +228,6 @@ namespace ZendeRio
             this.btnNaredni = new ToolStripButton();
             this.btnKraj = new ToolStripButton();
             this.gbIzbor.SuspendLayout();
-            ((ISupportInitialize)(this.nudSkladiste)).BeginInit();
             ((ISupportInitialize)(this.dgSpisak)).BeginInit();
             ((ISupportInitialize)(this.bnSpisak)).BeginInit();
             this.bnSpisak.SuspendLayout();
@@ -283,9 +282,8 @@ namespace ZendeRio
             this.nudSkladiste.Maximum = new decimal(new int[] { 9999, 0, 0, 0 });
             this.nudSkladiste.Minimum = new decimal(new int[] { 1, 0, 0, 0 });
             this.nudSkladiste.Name = "nudSkladiste";
-            this.nudSkladiste.Size = new Size(298, 53);
+            this.nudSkladiste.Width = 298;
             this.nudSkladiste.TabIndex = 2;
-            this.nudSkladiste.TextAlign = HorizontalAlignment.Right;
             this.nudSkladiste.Value = new decimal(new int[] { 1, 0, 0, 0 });
             this.nudSkladiste.ValueChanged += new EventHandler(this.Izbor_Changed);
             // 
@@ -321,9 +319,9 @@ namespace ZendeRio
             this.dgSpisak.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
             this.dgSpisak.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
             this.dgSpisak.ColumnHeadersDefaultCellStyle.Font = new Font("Microsoft Sans Serif", 14F, FontStyle.Bold);
-            this.dgSpisak.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize;
+            this.dgSpisak.ColumnHeadersHeight = 35;
             this.dgSpisak.DefaultCellStyle.Font = new Font("Microsoft Sans Serif", 25F, FontStyle.Bold);
-            this.dgSpisak.AutoSizeRowsMode = DataGridViewAutoSizeRowsMode.AllCellsExceptHeaders;
+            this.dgSpisak.RowTemplate.Height = 45;
             this.dgSpisak.Location = new Point(12, 176);
             this.dgSpisak.MultiSelect = false;
             this.dgSpisak.Name = "dgSpisak";
@@ -435,7 +433,6 @@ namespace ZendeRio
             this.Load += new EventHandler(this.Skladiste_Load);
             this.gbIzbor.ResumeLayout(false);
             this.gbIzbor.PerformLayout();
-            ((ISupportInitialize)(this.nudSkladiste)).EndInit();
             ((ISupportInitialize)(this.dgSpisak)).EndInit();
             ((ISupportInitialize)(this.bnSpisak)).EndInit();
             this.bnSpisak.ResumeLayout(false);
