@@ -218,6 +218,14 @@ namespace ZendeRio.Tests
             return K<DataGridView>(f, f is Prijenosnica ? "dgPrijenosnica" : "dgSpisak");
         }
 
+        /// <summary>
+        /// The first column of the grid's rows, joined by ','.
+        /// </summary>
+        public static string Sifre(DataGridView dg)
+        {
+            return string.Join(",", dg.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value));
+        }
+
         public static void Skeniraj(Form f, string kod)
         {
             TextBox tb = K<TextBox>(f, "tbBC");

@@ -9,11 +9,6 @@ namespace ZendeRio.Tests
 {
     public class PrijenosnicaTests
     {
-        static string Redoslijed(Form f)
-        {
-            return string.Join(",", Mreza(f).Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value));
-        }
-
         static DataGridViewRow Red(Form f, string sifra)
         {
             return Mreza(f).Rows.Cast<DataGridViewRow>().Single(r => r.Cells[0].Value.ToString() == sifra);
@@ -26,24 +21,24 @@ namespace ZendeRio.Tests
             {
                 Podaci();
                 Form f = Otvori(1, 1);
-                Assert.Equal("A200,A100,C400,D500,B300", Redoslijed(f));
+                Assert.Equal("A200,A100,C400,D500,B300", Sifre(Mreza(f)));
                 MisDolje(K<RadioButton>(f, "rbPoProiz"), MouseButtons.Left);
                 Assert.Equal("▼", K<Label>(f, "l1").Text);
-                Assert.Equal("B300,C400,D500,A200,A100", Redoslijed(f));
+                Assert.Equal("B300,C400,D500,A200,A100", Sifre(Mreza(f)));
                 K<RadioButton>(f, "rbPoSifri").Checked = true;
-                Assert.Equal("D500,C400,B300,A200,A100", Redoslijed(f));
+                Assert.Equal("D500,C400,B300,A200,A100", Sifre(Mreza(f)));
                 MisDolje(K<RadioButton>(f, "rbPoSifri"), MouseButtons.Left);
-                Assert.Equal("A100,A200,B300,C400,D500", Redoslijed(f));
+                Assert.Equal("A100,A200,B300,C400,D500", Sifre(Mreza(f)));
                 K<RadioButton>(f, "rbPoNazivu").Checked = true;
-                Assert.StartsWith("C400,A200,D500", Redoslijed(f));
+                Assert.StartsWith("C400,A200,D500", Sifre(Mreza(f)));
                 K<RadioButton>(f, "rbPoDobav").Checked = true;
-                Assert.Equal("C400,D500,A200,A100,B300", Redoslijed(f));
+                Assert.Equal("C400,D500,A200,A100,B300", Sifre(Mreza(f)));
                 K<RadioButton>(f, "rbGrupa").Checked = true;
                 MisDolje(K<RadioButton>(f, "rbGrupa"), MouseButtons.Left);
-                Assert.Equal("B300,A100,A200,D500,C400", Redoslijed(f));
+                Assert.Equal("B300,A100,A200,D500,C400", Sifre(Mreza(f)));
                 Skeniraj(f, "D500");
                 K<RadioButton>(f, "rbIzdato").Checked = true;
-                Assert.StartsWith("D500,", Redoslijed(f));
+                Assert.StartsWith("D500,", Sifre(Mreza(f)));
             });
         }
 

@@ -19,9 +19,9 @@ namespace ZendeRio.Tests
                 Prijavi(Pokreni(), "Ana", "ana1");
                 Skladiste s = brineVex.skladiste;
                 DataGridView dg = K<DataGridView>(s, "dgSpisak");
-                Assert.Equal("1,2,3,4", string.Join(",", dg.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value)));
+                Assert.Equal("1,2,3,4", Sifre(dg));
                 ((ToolStripButton)K<BindingNavigator>(s, "bnSpisak").MoveNextItem).PerformClick();
-                Assert.Equal("5,6", string.Join(",", dg.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value)));
+                Assert.Equal("5,6", Sifre(dg));
                 K<NumericUpDown>(s, "nudSkladiste").Value = 2;
                 Assert.Null(dg.DataSource);
                 K<NumericUpDown>(s, "nudSkladiste").Value = 1;

@@ -8,11 +8,6 @@ namespace ZendeRio.Tests
 {
     public class TPrijenosnicaTests
     {
-        static string Stranica(Form f)
-        {
-            return string.Join(",", Mreza(f).Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value));
-        }
-
         static BindingSource Stranice(Form f)
         {
             return K<BindingNavigator>(f, "bnSpisak").BindingSource;
@@ -29,14 +24,14 @@ namespace ZendeRio.Tests
                 Assert.Equal(3, Mreza(f).Rows.Count);
 
                 ((ToolStripSplitButton)K<BindingNavigator>(f, "bnSpisak").Items["sbtnSlaganje"]).DropDownItems["tsmiDobavljac"].PerformClick();
-                Assert.Equal("C400,D500,A200", Stranica(f));
+                Assert.Equal("C400,D500,A200", Sifre(Mreza(f)));
                 Stranice(f).MoveNext();
-                Assert.Equal("A100,B300", Stranica(f));
+                Assert.Equal("A100,B300", Sifre(Mreza(f)));
 
                 typeof(DataGridView).GetMethod("OnColumnHeaderMouseClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
                     .Invoke(Mreza(f), new object[] { new DataGridViewCellMouseEventArgs(0, -1, 1, 1, new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0)) });
                 Stranice(f).MoveFirst();
-                Assert.Equal("D500,C400,B300", Stranica(f));
+                Assert.Equal("D500,C400,B300", Sifre(Mreza(f)));
             });
         }
 
