@@ -337,7 +337,8 @@ namespace ZendeRio
             this.cbOperater.Font = new Font("Microsoft Sans Serif", 35F);
             this.cbOperater.FormattingEnabled = true;
             this.cbOperater.IntegralHeight = false;
-            this.cbOperater.ItemHeight = 54;
+            // 54 is shorter than a line of the 35 pt font, and Mono then draws no names.
+            this.cbOperater.ItemHeight = 60;
             this.cbOperater.Location = new Point(205, 18);
             this.cbOperater.MaxDropDownItems = 10;
             this.cbOperater.Name = "cbOperater";

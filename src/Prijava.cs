@@ -246,7 +246,6 @@ namespace ZendeRio
             this.cbOperater.DropDownStyle = ComboBoxStyle.DropDownList;
             this.cbOperater.Font = new Font("Microsoft Sans Serif", 35F);
             this.cbOperater.IntegralHeight = false;
-            this.cbOperater.ItemHeight = 54;
             this.cbOperater.Location = new Point(211, 118);
             this.cbOperater.MaxDropDownItems = 10;
             this.cbOperater.Name = "cbOperater";

@@ -265,6 +265,9 @@ namespace ZendeRio
             dataGridViewCellStyle1.WrapMode = System.Windows.Forms.DataGridViewTriState.False;
             this.dgPrijenosnica.ColumnHeadersDefaultCellStyle = dataGridViewCellStyle1;
             this.dgPrijenosnica.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
+            // Mono does not autosize a bound grid's rows and headers, and draws no text that does not fit.
+            this.dgPrijenosnica.ColumnHeadersHeight = 40;
+            this.dgPrijenosnica.RowTemplate.Height = 40;
             dataGridViewCellStyle2.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleLeft;
             dataGridViewCellStyle2.BackColor = System.Drawing.SystemColors.Window;
             dataGridViewCellStyle2.Font = new System.Drawing.Font("Microsoft Sans Serif", 20F, System.Drawing.FontStyle.Bold);

@@ -873,6 +873,8 @@ namespace ZendeRio
                         DataGridViewRow dgr = dgPrijenosnica.Rows.Cast<DataGridViewRow>().Where(
                             r => r.Cells[0].Value.ToString().Equals(Sif)).First();
                         RowID = dgr.Index;
+                        // Mono keeps the earlier selection despite MultiSelect = false.
+                        dgPrijenosnica.ClearSelection();
                         dgPrijenosnica.Rows[RowID].Selected = true;
                         dgPrijenosnica.FirstDisplayedScrollingRowIndex = dgPrijenosnica.SelectedRows[0].Index;
 

@@ -251,6 +251,9 @@ namespace ZendeRio
             dataGridViewCellStyle2.WrapMode = System.Windows.Forms.DataGridViewTriState.False;
             this.dgSpisak.ColumnHeadersDefaultCellStyle = dataGridViewCellStyle2;
             this.dgSpisak.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
+            // Mono does not autosize a bound grid's rows and headers, and draws no text that does not fit.
+            this.dgSpisak.ColumnHeadersHeight = 35;
+            this.dgSpisak.RowTemplate.Height = 45;
             dataGridViewCellStyle3.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleLeft;
             dataGridViewCellStyle3.BackColor = System.Drawing.SystemColors.Window;
             dataGridViewCellStyle3.Font = new System.Drawing.Font("Microsoft Sans Serif", 25F, System.Drawing.FontStyle.Bold);

@@ -435,7 +435,8 @@ select SifraMat, BarCode, NazivMat, Količina, Izdato from BOSkladisteS where Br
 
         private void dgSpisak_SelectionChanged(object sender, EventArgs e)
         {
-            if (dgSpisak.SelectedRows.Count == 1 && dgSpisak.Rows != null)
+            // Mono raises it also while the grid is rebound, with no current row.
+            if (dgSpisak.SelectedRows.Count == 1 && dgSpisak.Rows != null && dgSpisak.CurrentRow != null)
             {
                 tbSifra.Text = dgSpisak.CurrentRow.Cells[0].Value.ToString();
                 tbBCA.Text = dgSpisak.CurrentRow.Cells[1].Value.ToString();
@@ -950,7 +951,8 @@ select SifraMat, BarCode, NazivMat, Količina, Izdato from BOSkladisteS where Br
                 // Pozicioniraj se na tabelu
                 bs.Position = tablePosition;
 
-                // Selektuj artikal
+                // Selektuj artikal. Mono keeps the earlier selection despite MultiSelect = false.
+                dgSpisak.ClearSelection();
                 dgSpisak.Rows[rowIndex].Selected = true;
 
                 // Hvatanje scrolla na dole

@@ -58,6 +58,10 @@ namespace ZendeRio.Tests
                 Assert.Equal(Color.Purple, Red(f, "A100").DefaultCellStyle.ForeColor);
                 Assert.Equal(Color.DarkGreen, Red(f, "B300").DefaultCellStyle.ForeColor);
                 Assert.Empty(Poruke);
+                K<Button>(f, "btnIzmijeni").PerformClick();
+                Assert.True(K<GroupBox>(f, "gbEdit").Enabled);
+                Assert.Equal("B300", K<TextBox>(f, "tbSifra").Text);
+                K<Button>(f, "btnOtkazi").PerformClick();
 
                 Skeniraj(f, "B300");
                 Skeniraj(f, "X1");

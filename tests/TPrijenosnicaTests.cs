@@ -43,16 +43,19 @@ namespace ZendeRio.Tests
                 Podaci(1, 3);
                 Form f = Otvori(1, 1);
                 ((ToolStripSplitButton)K<BindingNavigator>(f, "bnSpisak").Items["sbtnSlaganje"]).DropDownItems["tsmiDobavljac"].PerformClick();
+                Skeniraj(f, "C400");
+                Skeniraj(f, "A200");
                 Skeniraj(f, "3850001000100");
+                Assert.True(f.Visible);
                 Assert.Equal(1, Stranice(f).Position);
-                Assert.Equal("A100", Mreza(f).SelectedRows[0].Cells[0].Value);
-                Assert.Equal("A100=1,A200=0,B300=0,C400=0,D500=0", Izdato(1));
+                Assert.Equal("A100", Mreza(f).SelectedRows.Cast<DataGridViewRow>().Single().Cells[0].Value);
+                Assert.Equal("A100=1,A200=1,B300=0,C400=1,D500=0", Izdato(1));
 
                 Skeniraj(f, "D500");
                 Skeniraj(f, "D500");
                 Skeniraj(f, "X1");
                 Assert.Equal(0, Stranice(f).Position);
-                Assert.Equal("A100=1,A200=0,B300=0,C400=0,D500=1", Izdato(1));
+                Assert.Equal("A100=1,A200=1,B300=0,C400=1,D500=1", Izdato(1));
                 Assert.StartsWith("Pokušavate izdati više artikala nego je na računu!", Poruke[0]);
                 Assert.StartsWith("Greška, ili artikal ne postoji na računu", Poruke[1]);
 
@@ -60,12 +63,12 @@ namespace ZendeRio.Tests
                 K<Button>(f, "btnIzmijeni").PerformClick();
                 K<NumericUpDown>(f, "nudKolicina").Value = 2;
                 K<Button>(f, "btnSpremi").PerformClick();
-                Assert.Equal("A100=1,A200=0,B300=0,C400=2,D500=1", Izdato(1));
+                Assert.Equal("A100=1,A200=1,B300=0,C400=2,D500=1", Izdato(1));
                 NaLokalnom("UPDATE BOSkladisteS SET Količina = 1 WHERE Broj = 1 AND SifraMat = 'C400'");
                 K<Button>(f, "btnIzmijeni").PerformClick();
                 K<Button>(f, "btnSpremi").PerformClick();
                 Assert.Equal(3, Poruke.Count);
-                Assert.Equal("A100=1,A200=0,B300=0,C400=2,D500=1", Izdato(1));
+                Assert.Equal("A100=1,A200=1,B300=0,C400=2,D500=1", Izdato(1));
             });
         }
     }
