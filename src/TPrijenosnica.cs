@@ -951,7 +951,8 @@ select SifraMat, BarCode, NazivMat, Količina, Izdato from BOSkladisteS where Br
                 // Pozicioniraj se na tabelu
                 bs.Position = tablePosition;
 
-                // Selektuj artikal. Mono keeps the earlier selection despite MultiSelect = false.
+                // Selektuj artikal
+                // Mono keeps the earlier selection despite MultiSelect = false.
                 dgSpisak.ClearSelection();
                 dgSpisak.Rows[rowIndex].Selected = true;
 
