@@ -209,22 +209,6 @@ select SifraMat, BarCode, NazivMat, Količina, Izdato from BOSkladisteS where Br
                   dgSpisak,
                   new object[] { true });
 
-                // Dizajn
-                dgSpisak.Columns[0].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleLeft;
-                dgSpisak.Columns[0].Width = 40;
-
-                dgSpisak.Columns[1].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
-                dgSpisak.Columns[1].Width = 90;
-
-                dgSpisak.Columns[2].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleLeft;
-                dgSpisak.Columns[2].AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
-
-                dgSpisak.Columns[3].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
-                dgSpisak.Columns[3].Width = 100;
-
-                dgSpisak.Columns[4].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
-                dgSpisak.Columns[4].Width = 100;
-
                 // Programatski Sort
                 foreach (DataGridViewColumn column in dgSpisak.Columns)
                 {
@@ -293,8 +277,25 @@ select SifraMat, BarCode, NazivMat, Količina, Izdato from BOSkladisteS where Br
         {
             // Each page is its own DataTable, so the grid is rebound on every page change. The
             // sort mode and row colours are set on the grid's columns and rows, so they are set
-            // again after each rebind.
+            // again after each rebind. Mono also makes new columns on each rebind, so the column
+            // layout is set here too.
             dgSpisak.DataSource = tabele[bs.Position];
+
+            // Dizajn
+            dgSpisak.Columns[0].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleLeft;
+            dgSpisak.Columns[0].Width = 40;
+
+            dgSpisak.Columns[1].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
+            dgSpisak.Columns[1].Width = 90;
+
+            dgSpisak.Columns[2].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleLeft;
+            dgSpisak.Columns[2].AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
+
+            dgSpisak.Columns[3].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
+            dgSpisak.Columns[3].Width = 100;
+
+            dgSpisak.Columns[4].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
+            dgSpisak.Columns[4].Width = 100;
 
             foreach (DataGridViewColumn column in dgSpisak.Columns)
             {

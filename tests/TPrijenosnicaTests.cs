@@ -27,6 +27,7 @@ namespace ZendeRio.Tests
                 Assert.Equal("C400,D500,A200", Sifre(Mreza(f)));
                 Stranice(f).MoveNext();
                 Assert.Equal("A100,B300", Sifre(Mreza(f)));
+                Assert.Equal(DataGridViewAutoSizeColumnMode.Fill, Mreza(f).Columns[2].AutoSizeMode);
 
                 typeof(DataGridView).GetMethod("OnColumnHeaderMouseClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
                     .Invoke(Mreza(f), new object[] { new DataGridViewCellMouseEventArgs(0, -1, 1, 1, new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0)) });
