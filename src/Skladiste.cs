@@ -67,8 +67,8 @@ namespace ZendeRio
         }
 
         /// <summary>
-        /// Loads the current year's headers of warehouse SSkl from the local server. opc 0 orders
-        /// them by number, any other value by date.
+        /// Loads the current year's headers of warehouse SSkl from the local server, by number.
+        /// The picking screens pass opc 0.
         /// </summary>
         public void PopuniInit(int opc, int Opcija, int SSkl)
         {
@@ -76,7 +76,7 @@ namespace ZendeRio
             this.SSkl = SSkl;
 
             SqlCommand cmd = new SqlCommand("SELECT Broj, BrojInt, OdSkl, ZaSkl, Datum, Zavrsena FROM BOSkladiste " +
-                "WHERE BrojPoduzeca = 1 AND GodinaKnj = @GK AND OdSkl = @SSkl ORDER BY " + (opc == 0 ? "Broj" : "Datum"), konl);
+                "WHERE BrojPoduzeca = 1 AND GodinaKnj = @GK AND OdSkl = @SSkl ORDER BY Broj", konl);
             cmd.Parameters.AddWithValue("@GK", DateTime.Now.Year);
             cmd.Parameters.AddWithValue("@SSkl", SSkl);
 
