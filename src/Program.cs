@@ -52,6 +52,8 @@ namespace ZendeRio
                     {
                         MSG.ShowDialog("Greška pri snimanju konfiguracijske datoteke!", Resources.nobc, Color.Red, Resources.Error64, "Greška!");
                         Application.Exit();
+                        // Exit ends no message loop before Run, so the login must not start.
+                        return;
                     }
                     Application.EnableVisualStyles();
                     Application.SetCompatibleTextRenderingDefault(false);
@@ -80,6 +82,7 @@ namespace ZendeRio
                 {
                     MSG.ShowDialog("Greška pri snimanju konfiguracijske datoteke!", Resources.nobc, Color.Red, Resources.Error64, "Greška!");
                     Application.Exit();
+                    return;
                 }
                 Application.EnableVisualStyles();
                 Application.SetCompatibleTextRenderingDefault(false);

@@ -31,6 +31,23 @@ namespace ZendeRio.Tests
         }
 
         [Fact]
+        public void A_config_that_cannot_be_written_ends_the_program_after_the_error()
+        {
+            UI(() =>
+            {
+                Podaci();
+                File.Delete(Config);
+                Directory.CreateDirectory(Config);
+                try { Main(); }
+                finally { Directory.Delete(Config); }
+                Assert.Equal("Greška pri snimanju konfiguracijske datoteke!", Poruke.Single());
+                // Mono leaves Exit's quit for the next message loop, which a real start never
+                // runs: the pumping takes it.
+                Pumpaj(500);
+            });
+        }
+
+        [Fact]
         public void A_PASS_that_does_not_decrypt_names_config_ini_and_ends_the_program()
         {
             UI(() =>
