@@ -1010,11 +1010,11 @@ namespace ZendeRio
                     MSG.ShowDialog("Greška pri povezivanju na lokalnu bazu!", Properties.Resources.nobc, Color.Red, Properties.Resources.Error64, "Greška!");
                     Greska = "da";
                 }
-                // The reader runs even if opening failed. In that case Greska is "da", so the else
+                // The reader runs only if opening succeeded. Otherwise Greska is "da", so the else
                 // branch shows the not-found message.
-                using (SqlDataReader dr = cmddva.ExecuteReader())
+                using (SqlDataReader dr = Greska == "ne" ? cmddva.ExecuteReader() : null)
                 {
-                    if (dr.Read() && Greska == "ne")
+                    if (Greska == "ne" && dr.Read())
                     {
                         Sifra = dr["SifraMat"].ToString();
                         KOL = (int)dr["Količina"];
@@ -1103,9 +1103,9 @@ namespace ZendeRio
                 tbBC.Clear();
                 tbBC.Focus();
             }
-            using (SqlDataReader dr = cmddva.ExecuteReader())
+            using (SqlDataReader dr = Greska == "ne" ? cmddva.ExecuteReader() : null)
             {
-                if (dr.Read() && Greska == "ne")
+                if (Greska == "ne" && dr.Read())
                 {
                     Sifra = dr["SifraMat"].ToString();
                     KOL = (int)dr["Količina"];
@@ -1158,6 +1158,13 @@ namespace ZendeRio
                         nudKolicina.Value = decimal.Parse(dgPrijenosnica.CurrentRow.Cells[4].Value.ToString());
                     }
                 }
+            }
+
+            // A save that issued the last piece may have started finishing through DODAJ. The
+            // controls then stay disabled until RunWorkerCompleted restores them.
+            if (bgwZavrsi.IsBusy)
+            {
+                return;
             }
 
             dgPrijenosnica.Update();

@@ -842,11 +842,11 @@ select SifraMat, BarCode, NazivMat, Količina, Izdato from BOSkladisteS where Br
                 tbBC.Focus();
             }
 
-            // This runs even when Open failed above. The reader's else branch then shows the "not
-            // on document" warning, as well as the connection error.
-            using (SqlDataReader reader = cmdPretraga.ExecuteReader())
+            // The reader runs only when Open succeeded above. Otherwise the else branch shows the
+            // "not on document" warning, as well as the connection error.
+            using (SqlDataReader reader = Greska == "ne" ? cmdPretraga.ExecuteReader() : null)
             {
-                if (reader.Read() && Greska == "ne")
+                if (Greska == "ne" && reader.Read())
                 {
                     Header = reader["SifraMat"].ToString();
                     SqlKol = Convert.ToInt32(reader["Količina"]);
@@ -901,8 +901,14 @@ select SifraMat, BarCode, NazivMat, Količina, Izdato from BOSkladisteS where Br
                     }
                 }
             }
-            // Every path, accepted or not, ends by leaving edit mode and returning focus to the
-            // scan box.
+            // A save that issued the last piece may have started finishing through DODAJ. The
+            // controls then stay disabled until RunWorkerCompleted restores them.
+            if (bgwZavrsi.IsBusy)
+            {
+                return;
+            }
+            // Every other path, accepted or not, ends by leaving edit mode and returning focus to
+            // the scan box.
             dgSpisak.Update();
             dgSpisak.Refresh();
             gbUnos.Enabled = true;
@@ -1019,9 +1025,9 @@ select SifraMat, BarCode, NazivMat, Količina, Izdato from BOSkladisteS where Br
                     Greska = "da";
                 }
 
-                using (SqlDataReader reader = cmdPretraga.ExecuteReader())
+                using (SqlDataReader reader = Greska == "ne" ? cmdPretraga.ExecuteReader() : null)
                 {
-                    if (reader.Read() && Greska == "ne")
+                    if (Greska == "ne" && reader.Read())
                     {
                         Header = reader["SifraMat"].ToString();
                         SqlKol = Convert.ToInt32(reader["Količina"]);

@@ -162,6 +162,11 @@ namespace ZendeRio.Tests
         public static string Glavni(string sql) { return Upit(Datoteka("127.0.0.1", "OVNAK12"), sql); }
         public static void NaLokalnom(string sql) { Izvrsi(Datoteka("(local)", "OVNAK12"), sql); }
 
+        /// <summary>
+        /// From here on the stand-in finds no catalog, as when the servers cannot be reached.
+        /// </summary>
+        public static void BezServera() { Environment.SetEnvironmentVariable("ZENDERIO_SQL_ROOT", Korijen + "-nema"); }
+
         public static T K<T>(Control f, string ime) where T : Control
         {
             return (T)f.Controls.Find(ime, true).Single();

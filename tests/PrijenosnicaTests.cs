@@ -69,6 +69,11 @@ namespace ZendeRio.Tests
                 Assert.Equal(2, Poruke.Count);
                 Assert.StartsWith("Pokušavate izdati više artikala nego je na računu!", Poruke[0]);
                 Assert.StartsWith("Greška, ili artikal ne postoji na računu", Poruke[1]);
+
+                BezServera();
+                Skeniraj(f, "C400");
+                Assert.Equal("Greška pri povezivanju na lokalnu bazu!", Poruke[2]);
+                Assert.StartsWith("Greška, ili artikal ne postoji na računu", Poruke[3]);
             });
         }
 
@@ -105,6 +110,13 @@ namespace ZendeRio.Tests
                 K<Button>(f, "btnSpremi").PerformClick();
                 Assert.Equal("A100=2", Izdato(1).Split(',')[0]);
                 Assert.StartsWith("Pokušavate izdati više artikala", Poruke.Single());
+
+                K<Button>(f, "btnIzmijeni").PerformClick();
+                BezServera();
+                K<Button>(f, "btnSpremi").PerformClick();
+                Assert.Equal("Greška pri povezivanju na lokalnu bazu!", Poruke[1]);
+                Assert.StartsWith("Greška, ili artikal ne postoji na računu", Poruke[2]);
+                Assert.True(K<GroupBox>(f, "gbUnos").Enabled);
             });
         }
 
@@ -121,7 +133,16 @@ namespace ZendeRio.Tests
                 Skeniraj(f, "D500");
                 Assert.StartsWith("Svi artikli sa dokumenta su izdati!", Poruke.Single());
                 Assert.Equal("0", Lokalno("SELECT Zavrsena + 0 FROM BOSkladiste WHERE Broj = 3"));
-                K<Button>(f, "btnIzlaz").PerformClick();
+
+                // Saving the last piece again offers to finish; the screen stays disabled while
+                // the finish runs.
+                Odgovor = true;
+                Mreza(f).CurrentCell = Red(f, "D500").Cells[0];
+                K<Button>(f, "btnIzmijeni").PerformClick();
+                K<Button>(f, "btnSpremi").PerformClick();
+                Assert.False(K<Button>(f, "btnZavrsi").Enabled);
+                Cekaj(() => Poruke.Count == 4);
+                Assert.Equal("Gotovo izdavanje robe." + Environment.NewLine + "Razlika nema.", Poruke[3]);
 
                 f = Otvori(5, 1);
                 Assert.False(K<GroupBox>(f, "gbUnos").Enabled);

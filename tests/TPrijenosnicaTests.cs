@@ -70,6 +70,34 @@ namespace ZendeRio.Tests
                 K<Button>(f, "btnSpremi").PerformClick();
                 Assert.Equal(3, Poruke.Count);
                 Assert.Equal("A100=1,A200=1,B300=0,C400=2,D500=1", Izdato(1));
+
+                BezServera();
+                Skeniraj(f, "B300");
+                Assert.Equal("Greška pri povezivanju na lokalnu bazu!", Poruke[3]);
+                Assert.StartsWith("Greška, ili artikal ne postoji na računu", Poruke[4]);
+                K<Button>(f, "btnIzmijeni").PerformClick();
+                K<Button>(f, "btnSpremi").PerformClick();
+                Assert.Equal("Greška pri povezivanju na lokalnu bazu!", Poruke[5]);
+                Assert.StartsWith("Greška, ili artikal ne postoji na računu", Poruke[6]);
+                Assert.True(K<GroupBox>(f, "gbUnos").Enabled);
+            });
+        }
+
+        [Fact]
+        public void Saving_the_last_piece_keeps_the_screen_disabled_while_the_finish_runs()
+        {
+            UI(() =>
+            {
+                Podaci(1);
+                Form f = Otvori(3, 3);
+                Odgovor = false;
+                foreach (string kod in new[] { "C400", "C400", "C400", "C400", "D500" }) { Skeniraj(f, kod); }
+                Odgovor = true;
+                K<Button>(f, "btnIzmijeni").PerformClick();
+                K<Button>(f, "btnSpremi").PerformClick();
+                Assert.False(K<Button>(f, "btnZavrsi").Enabled);
+                Cekaj(() => Poruke.Count == 4);
+                Assert.Equal("Gotovo izdavanje robe." + Environment.NewLine + "Razlika nema.", Poruke[3]);
             });
         }
     }
