@@ -176,10 +176,11 @@ namespace ZendeRio
             // check the connection to remote server
             Ping ping = new Ping();
             // The remote server is pinged first, so an unreachable server gives a message instead
-            // of a failed query.
-            PingReply pingreply = ping.Send(Prijava.RServer);
+            // of a failed query. A name that cannot be resolved throws instead of failing.
+            PingReply pingreply = null;
+            try { pingreply = ping.Send(Prijava.RServer); } catch (Exception) { }
 
-            if (pingreply.Status == IPStatus.Success)
+            if (pingreply != null && pingreply.Status == IPStatus.Success)
             {
                 gbKonfiguracija.Enabled = false;
 

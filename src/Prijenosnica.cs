@@ -555,8 +555,10 @@ namespace ZendeRio
         {
             #region Mreza?
             Ping p = new Ping();
-            PingReply r = p.Send(Prijava.RServer);
-            if (r.Status == IPStatus.Success)
+            // A name that cannot be resolved throws instead of giving a failed status.
+            PingReply r = null;
+            try { r = p.Send(Prijava.RServer); } catch (Exception) { }
+            if (r != null && r.Status == IPStatus.Success)
             {
                 Greska = "ne";
                 int sKOL = 0;

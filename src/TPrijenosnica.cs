@@ -1443,10 +1443,11 @@ select SifraMat, BarCode, NazivMat, Količina, Izdato from BOSkladisteS where Br
         /// </summary>
         private void Zavrsi()
         {
-            PingReply odgovor;
+            PingReply odgovor = null;
             Ping ping = new Ping();
-            odgovor = ping.Send(Prijava.RServer);
-            if (odgovor.Status == IPStatus.Success)
+            // A name that cannot be resolved throws instead of giving a failed status.
+            try { odgovor = ping.Send(Prijava.RServer); } catch (Exception) { }
+            if (odgovor != null && odgovor.Status == IPStatus.Success)
             {
                 Greska = "ne";
                 int Ukupno = 0;

@@ -50,6 +50,9 @@ namespace ZendeRio.Tests
                 UOperaterima(p, "Skladiste1", o => K<Button>(o, "btnPrebaciOperatere").PerformClick());
                 Assert.StartsWith("Operateri su ažurni", Poruke[3]);
                 Assert.Equal("Ana|ana1;Marko|nova;Ivan|ivan1", Lokalno("SELECT Ime, Email FROM Operateri"));
+                Prijava.RServer = "nepostojeci.invalid";
+                UOperaterima(p, "Skladiste1", o => K<Button>(o, "btnPrebaciOperatere").PerformClick());
+                Assert.Equal("Niste povezani na udaljeni server!", Poruke[4]);
 
                 Assert.Contains("Ivan", K<ComboBox>(p, "cbOperater").Items.Cast<object>().Select(i => i.ToString()));
                 Prijavi(p, "Marko", "nova");
