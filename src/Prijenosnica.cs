@@ -1324,7 +1324,8 @@ namespace ZendeRio
         /// first deletes the document's existing lines there, then bulk-inserts every local line
         /// with Izdato &gt; 0. Opcija picks the destination table and column set (1 MOTPREMS, 2
         /// ROTPREMS, 3 MPRIMOPS, 4 MOtpremDiskontS). Any failure sets Greska to "da", and
-        /// RunWorkerCompleted relies on that flag to skip marking the document done.
+        /// RunWorkerCompleted relies on that flag to skip marking the document done. The delete
+        /// and the insert are one transaction.
         /// </summary>
         private void Prebaci(int BPr, int BInt, int GKnj, int BSkl, int ZSkl, int BRdok)
         {
@@ -1462,7 +1463,11 @@ namespace ZendeRio
                     MSG.ShowDialog("Desila se greška u povezivanju na udaljeni server!" + Environment.NewLine + "Dokument nije zaključen, pokušajte ponovo!", Properties.Resources.nobc, Color.Red, Properties.Resources.Error64, "Greška!");
                 }
 
-                using (SqlBulkCopy copy = new SqlBulkCopy(konr))
+                // The delete and the insert are committed together. Closing konr below rolls back
+                // a transaction that was not committed.
+                SqlTransaction tran = konr.State == ConnectionState.Open ? konr.BeginTransaction() : null;
+                cmddq.Transaction = tran;
+                using (SqlBulkCopy copy = new SqlBulkCopy(konr, SqlBulkCopyOptions.Default, tran))
                 {
                     copy.DestinationTableName = TableISE;
                     // One mapping per selected column, source name to the same destination name.
@@ -1479,13 +1484,14 @@ namespace ZendeRio
                             cmddq.ExecuteNonQuery();
 
                             // Lines are written only if nothing has failed so far, including
-                            // opening either connection. A failed open therefore leaves the remote
-                            // lines deleted but not rewritten.
+                            // opening either connection. Without the write the delete is not
+                            // committed, so the remote lines stay as they were.
                             if (Greska == "ne")
                             {
                                 try
                                 {
                                     copy.WriteToServer(dr);
+                                    tran.Commit();
                                 }
                                 catch (Exception ms)
                                 {
@@ -1687,7 +1693,8 @@ namespace ZendeRio
         /// </summary>
         private void bgwZavrsi_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            if (Greska == "ne")
+            // An exception that ended DoWork (e.Error) fails the finish as Greska "da" does.
+            if (Greska == "ne" && e.Error == null)
             {
                 string TableOdinaK = "";
                 // Targets the header table BOSkladiste (without the S suffix used for lines). It

@@ -1259,7 +1259,8 @@ select SifraMat, BarCode, NazivMat, Količina, Izdato from BOSkladisteS where Br
         /// </summary>
         private void bgwZavrsi_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            if (Greska == "ne")
+            // An exception that ended DoWork (e.Error) fails the finish as Greska "da" does.
+            if (Greska == "ne" && e.Error == null)
             {
                 string tekst = "";
                 if (Razlike == "nema")
@@ -1568,7 +1569,8 @@ select SifraMat, BarCode, NazivMat, Količina, Izdato from BOSkladisteS where Br
         /// <summary>
         /// Copies the issued local lines, those with Izdato &gt; 0, into the remote line table for
         /// Opcija. Izdato is sent as Količina, so only what was actually issued reaches the server.
-        /// The remote lines for the document are deleted first, then the new ones are bulk-written.
+        /// The remote lines for the document are deleted first, then the new ones are bulk-written,
+        /// both in one transaction.
         /// </summary>
         private void Prebaci(int BPr, int BInt, int GKnj, int BSkl, int ZSkl, int BRdok)
         {
@@ -1696,8 +1698,12 @@ select SifraMat, BarCode, NazivMat, Količina, Izdato from BOSkladisteS where Br
                     MSG.ShowDialog("Desila se greška u povezivanju na udaljeni server!" + Environment.NewLine + "Dokument nije zaključen, pokušajte ponovo!", Properties.Resources.nobc, Color.Red, Properties.Resources.Error64, "Greška!");
                 }
 
+                // The delete and the write are committed together. Closing konr below rolls back
+                // a transaction that was not committed.
+                SqlTransaction tran = konr.State == ConnectionState.Open ? konr.BeginTransaction() : null;
+                cmdRemote.Transaction = tran;
                 // Copy data
-                using (SqlBulkCopy sbc = new SqlBulkCopy(konr))
+                using (SqlBulkCopy sbc = new SqlBulkCopy(konr, SqlBulkCopyOptions.Default, tran))
                 {
                     sbc.DestinationTableName = TablePrebaci;
 
@@ -1714,14 +1720,15 @@ select SifraMat, BarCode, NazivMat, Količina, Izdato from BOSkladisteS where Br
                             // Brišemo redove u MOTPREMS ili ROTPREMS ili MPRIMOPS na udaljenom serveru
                             cmdRemote.ExecuteNonQuery();
 
-                            // The write is skipped if either Open above failed. The delete can
-                            // still have run if only the local Open failed.
+                            // The write is skipped if either Open above failed. Without it the
+                            // delete is not committed.
                             if (Greska == "ne")
                             {
                                 try
                                 {
                                     // Šaljemo sve sa data readera u odgovarajuću tabelu na udaljenom serveru
                                     sbc.WriteToServer(readerUPO);
+                                    tran.Commit();
                                 }
                                 catch (Exception ex)
                                 {

@@ -54,10 +54,31 @@ namespace System.Data.SqlClient
             Povezane.Clear();
         }
 
+        /// <summary>
+        /// SQLite's transaction covers every command of the connection; Close rolls back one that
+        /// was not committed, as SQL Server's does.
+        /// </summary>
+        public SqlTransaction BeginTransaction()
+        {
+            return new SqlTransaction(Baza.BeginTransaction());
+        }
+
         public void Close()
         {
             if (Baza != null) { Baza.Close(); Baza = null; }
         }
+    }
+
+    internal class SqlTransaction
+    {
+        private readonly SqliteTransaction Transakcija;
+
+        internal SqlTransaction(SqliteTransaction transakcija)
+        {
+            Transakcija = transakcija;
+        }
+
+        public void Commit() { Transakcija.Commit(); }
     }
 
     internal class SqlParameterCollection
@@ -83,6 +104,7 @@ namespace System.Data.SqlClient
         private readonly string Tekst;
         private readonly SqlConnection Veza;
         public SqlParameterCollection Parameters = new SqlParameterCollection();
+        public SqlTransaction Transaction;
 
         public SqlCommand(string cmdText, SqlConnection connection)
         {
@@ -303,7 +325,7 @@ namespace System.Data.SqlClient
         public string DestinationTableName;
         public SqlBulkCopyColumnMappingCollection ColumnMappings = new SqlBulkCopyColumnMappingCollection();
 
-        public SqlBulkCopy(SqlConnection connection)
+        public SqlBulkCopy(SqlConnection connection, SqlBulkCopyOptions copyOptions, SqlTransaction externalTransaction)
         {
             Veza = connection;
         }

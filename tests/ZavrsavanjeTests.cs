@@ -103,6 +103,40 @@ namespace ZendeRio.Tests
             });
         }
 
+        [Theory]
+        [InlineData(0)]
+        [InlineData(1)]
+        public void Finishing_without_the_main_server_or_with_a_failed_copy_changes_nothing(int tab)
+        {
+            UI(() =>
+            {
+                Podaci(tab);
+                Form f = Otvori(1, 1);
+                Skeniraj(f, "A100");
+                string server = Prijava.RServer;
+                Prijava.RServer = "nepostojeci.invalid";
+                Zavrsi(f, 1);
+                Assert.StartsWith("Niste povezani sa glavnim serverom!", Poruke[0]);
+                Prijava.RServer = server;
+
+                // The insert fails after the delete: the old lines stay on the main server.
+                Glavni("CREATE TRIGGER odbij BEFORE INSERT ON MOTPREMS BEGIN SELECT RAISE(ABORT, 'odbijeno'); END");
+                Zavrsi(f, 3);
+                Assert.StartsWith("Desila se greška prilikom upisivanja novih podataka!", Poruke[2]);
+                Cekaj(() => K<Button>(f, "btnZavrsi").Enabled);
+                Assert.Equal("X999|7", Stavke(1, 101));
+                Glavni("DROP TRIGGER odbij");
+
+                // The local lines cannot be read: neither header is marked finished.
+                NaLokalnom("ALTER TABLE BOSkladisteS RENAME COLUMN OpisStavke TO Opis");
+                Zavrsi(f, 4);
+                Cekaj(() => K<Button>(f, "btnZavrsi").Enabled);
+                Assert.Equal("", Oznaka(1, 101));
+                Assert.Equal("0", Lokalno("SELECT Zavrsena + 0 FROM BOSkladiste WHERE Broj = 1"));
+                Assert.Equal(4, Poruke.Count);
+            });
+        }
+
         [Fact]
         public void Holding_the_finish_button_four_seconds_starts_finishing()
         {
