@@ -69,6 +69,7 @@ namespace ZendeRio
 
             new Thread(() => Svirac.startaj(Zvuk)).Start();
             msg.ShowDialog();
+            msg.Dispose();
         }
     }
 }

@@ -547,6 +547,8 @@ namespace ZendeRio
             prompt.Controls.Add(cancel);
             prompt.Controls.Add(LBLTekst);
             prompt.ShowDialog();
+            // A form shown modally is not disposed by Close.
+            prompt.Dispose();
 
             return odluka;
         }

@@ -1915,7 +1915,9 @@ namespace ZendeRio
                     }
                 }
 
+                Font stari = tx.Font;
                 tx.Font = new Font(tx.Font.FontFamily, maxSize);
+                stari.Dispose();
             }
         }
 

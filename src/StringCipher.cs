@@ -56,10 +56,15 @@ namespace ZendeRio
             ICryptoTransform decryptor = rijndaelManaged.CreateDecryptor(rgbKey, bytes);
             MemoryStream memoryStream = new MemoryStream(buffer);
             CryptoStream cryptoStream = new CryptoStream((Stream)memoryStream, decryptor, CryptoStreamMode.Read);
-            // Plaintext is never longer than its ciphertext, so this buffer is large enough. The
-            // returned count drops the padding.
+            // Plaintext is never longer than its ciphertext, so this buffer is large enough. A
+            // read may return less than is left, so it reads until the end; the count drops the
+            // padding.
             byte[] numArray = new byte[buffer.Length];
-            int count = cryptoStream.Read(numArray, 0, numArray.Length);
+            int count = 0, procitano;
+            while ((procitano = cryptoStream.Read(numArray, count, numArray.Length - count)) > 0)
+            {
+                count += procitano;
+            }
             memoryStream.Close();
             cryptoStream.Close();
             return Encoding.UTF8.GetString(numArray, 0, count);

@@ -1817,7 +1817,9 @@ select SifraMat, BarCode, NazivMat, Količina, Izdato from BOSkladisteS where Br
                         }
                     }
                 }
+                Font stari = tx.Font;
                 tx.Font = new Font(tx.Font.FontFamily, max_size);
+                stari.Dispose();
             }
         }
 
