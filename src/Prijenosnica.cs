@@ -1917,7 +1917,11 @@ namespace ZendeRio
 
                 Font stari = tx.Font;
                 tx.Font = new Font(tx.Font.FontFamily, maxSize);
-                stari.Dispose();
+                // A font equal to the old one is not taken, and the old one stays in use.
+                if (tx.Font != stari)
+                {
+                    stari.Dispose();
+                }
             }
         }
 

@@ -1819,7 +1819,11 @@ select SifraMat, BarCode, NazivMat, Količina, Izdato from BOSkladisteS where Br
                 }
                 Font stari = tx.Font;
                 tx.Font = new Font(tx.Font.FontFamily, max_size);
-                stari.Dispose();
+                // A font equal to the old one is not taken, and the old one stays in use.
+                if (tx.Font != stari)
+                {
+                    stari.Dispose();
+                }
             }
         }
 
