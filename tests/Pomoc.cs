@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Diagnostics;
 using System.Globalization;
 using System.IO;
@@ -84,9 +85,27 @@ namespace ZendeRio.Tests
             while (!uvjet())
             {
                 if (sw.ElapsedMilliseconds > ms) { throw new TimeoutException("Poruke: " + string.Join(" / ", Poruke)); }
-                Application.DoEvents();
+                // libgdiplus lays out every thread's text through one Pango font map, which two
+                // threads at once corrupt (GLib's "corrupted double-linked list", then a crash). The
+                // finishing worker shows its dialogs on its own thread, so while it runs this thread
+                // paints nothing and only answers them.
+                if (Radi()) { Odgovori(null, EventArgs.Empty); } else { Application.DoEvents(); }
                 Thread.Sleep(10);
             }
+        }
+
+        /// <summary>
+        /// Whether a form's BackgroundWorker is inside DoWork. IsBusy alone stays true until
+        /// RunWorkerCompleted has run on this thread, so the worker's AsyncOperation (Mono's field
+        /// names) tells when DoWork has ended.
+        /// </summary>
+        static bool Radi()
+        {
+            FieldInfo posao = typeof(BackgroundWorker).GetField("_asyncOperation", BindingFlags.NonPublic | BindingFlags.Instance);
+            FieldInfo zavrsen = typeof(AsyncOperation).GetField("_alreadyCompleted", BindingFlags.NonPublic | BindingFlags.Instance);
+            return Application.OpenForms.Cast<Form>().ToList().SelectMany(f => f.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance)
+                .Where(p => p.FieldType == typeof(BackgroundWorker)).Select(p => (BackgroundWorker)p.GetValue(f)))
+                .Any(b => b.IsBusy && !(bool)zavrsen.GetValue(posao.GetValue(b)));
         }
 
         public static void Pumpaj(int ms)
