@@ -162,14 +162,14 @@ namespace ZendeRio
                 return;
             }
 
-            brineVex.skladiste = new Skladiste(cbOperater.Text);
-            brineVex.skladiste.FormClosed += (s, a) =>
+            Forme.skladiste = new Skladiste(cbOperater.Text);
+            Forme.skladiste.FormClosed += (s, a) =>
             {
                 tbLozinka.Clear();
                 Show();
                 tbLozinka.Focus();
             };
-            brineVex.skladiste.Show();
+            Forme.skladiste.Show();
             Hide();
         }
 

@@ -371,9 +371,9 @@ namespace ZendeRio
         /// </summary>
         private void Prijenosnica_FormClosed(object sender, FormClosedEventArgs e)
         {
-            brineVex.skladiste.Show();
-            brineVex.skladiste.PopuniInit(0, Opcija, SSkl);
-            brineVex.skladiste.PopuniDT();
+            Forme.skladiste.Show();
+            Forme.skladiste.PopuniInit(0, Opcija, SSkl);
+            Forme.skladiste.PopuniDT();
         }
 
         private void rbPoProiz_CheckedChanged(object sender, EventArgs e)

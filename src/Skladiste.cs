@@ -12,7 +12,7 @@ namespace ZendeRio
     /// The one document list of the program, shared by the picking screens, which bring it back
     /// when they close.
     /// </summary>
-    public static class brineVex
+    public static class Forme
     {
         public static Skladiste skladiste;
     }

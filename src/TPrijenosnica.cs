@@ -338,9 +338,9 @@ select SifraMat, BarCode, NazivMat, Količina, Izdato from BOSkladisteS where Br
         /// </summary>
         private void TPrijenosnica_FormClosed(object sender, FormClosedEventArgs e)
         {
-            brineVex.skladiste.Show();
-            brineVex.skladiste.PopuniInit(0, Opcija, SSkl);
-            brineVex.skladiste.PopuniDT();
+            Forme.skladiste.Show();
+            Forme.skladiste.PopuniInit(0, Opcija, SSkl);
+            Forme.skladiste.PopuniDT();
         }
 
         private void btnIzlaz_Click(object sender, EventArgs e)

@@ -56,7 +56,7 @@ namespace ZendeRio.Tests
 
                 Assert.Contains("Ivan", K<ComboBox>(p, "cbOperater").Items.Cast<object>().Select(i => i.ToString()));
                 Prijavi(p, "Marko", "nova");
-                Assert.True(brineVex.skladiste.Visible);
+                Assert.True(Forme.skladiste.Visible);
             });
         }
     }

@@ -56,7 +56,7 @@ namespace ZendeRio.Tests
                         try { f.Close(); f.Dispose(); } catch (Exception) { }
                     }
                     tajmer.Dispose();
-                    brineVex.skladiste = null;
+                    Forme.skladiste = null;
                     gotovo.Set();
                 }
             });
@@ -224,8 +224,8 @@ namespace ZendeRio.Tests
         /// </summary>
         public static Form Otvori(int broj, int opcija)
         {
-            if (brineVex.skladiste == null || !brineVex.skladiste.Visible) { Prijavi(Pokreni(), "Ana", "ana1"); }
-            Skladiste s = brineVex.skladiste;
+            if (Forme.skladiste == null || !Forme.skladiste.Visible) { Prijavi(Pokreni(), "Ana", "ana1"); }
+            Skladiste s = Forme.skladiste;
             Cekaj(() => s.Visible);
             K<ComboBox>(s, "cbOpcija").SelectedIndex = opcija - 1;
             DataGridView dg = K<DataGridView>(s, "dgSpisak");

@@ -56,7 +56,7 @@ namespace ZendeRio.Tests
                 File.WriteAllLines(Config, File.ReadAllLines(Config).Select(l => l.StartsWith("PASS/") ? "PASS/nije-sifrirano" : l));
                 Main();
                 Assert.Contains("config.ini", Poruke.Single());
-                Assert.Null(brineVex.skladiste);
+                Assert.Null(Forme.skladiste);
             });
         }
 
@@ -72,15 +72,15 @@ namespace ZendeRio.Tests
                 Prijavi(p, "Marko", "ana1");
                 Cekaj(() => Poruke.Count == 1);
                 Assert.Equal("Lozinka nije ispravna!", Poruke[0]);
-                Assert.Null(brineVex.skladiste);
+                Assert.Null(Forme.skladiste);
                 Assert.Equal("", K<TextBox>(p, "tbLozinka").Text);
 
                 Prijavi(p, "Marko", "marko1");
-                Assert.True(brineVex.skladiste.Visible);
-                Assert.Contains("Marko", brineVex.skladiste.Text);
+                Assert.True(Forme.skladiste.Visible);
+                Assert.Contains("Marko", Forme.skladiste.Text);
                 Assert.False(p.Visible);
 
-                K<Button>(brineVex.skladiste, "btnIzlaz").PerformClick();
+                K<Button>(Forme.skladiste, "btnIzlaz").PerformClick();
                 Cekaj(() => p.Visible);
             });
         }

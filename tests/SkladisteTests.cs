@@ -17,7 +17,7 @@ namespace ZendeRio.Tests
             {
                 Podaci(tab, 4);
                 Prijavi(Pokreni(), "Ana", "ana1");
-                Skladiste s = brineVex.skladiste;
+                Skladiste s = Forme.skladiste;
                 DataGridView dg = K<DataGridView>(s, "dgSpisak");
                 Assert.Equal("1,2,3,4", Sifre(dg));
                 ((ToolStripButton)K<BindingNavigator>(s, "bnSpisak").MoveNextItem).PerformClick();

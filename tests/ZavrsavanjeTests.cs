@@ -57,8 +57,8 @@ namespace ZendeRio.Tests
                 Assert.Equal(Lokalno("SELECT SifraMat, Izdato FROM BOSkladisteS WHERE Broj = " + broj + " ORDER BY SifraMat"), Stavke(opcija, bi));
                 Assert.Equal("Završen", Oznaka(opcija, bi));
                 Assert.Equal("1|0|Ana", Lokalno("SELECT Zavrsena + 0, IzdajeSe + 0, Operater FROM BOSkladiste WHERE Broj = " + broj));
-                Cekaj(() => brineVex.skladiste.Visible);
-                Assert.True((bool)K<DataGridView>(brineVex.skladiste, "dgSpisak").Rows[broj - 1].Cells[5].Value);
+                Cekaj(() => Forme.skladiste.Visible);
+                Assert.True((bool)K<DataGridView>(Forme.skladiste, "dgSpisak").Rows[broj - 1].Cells[5].Value);
             });
         }
 
