@@ -926,8 +926,8 @@ namespace ZendeRio
                 IZD = Convert.ToInt32(dtp.Compute("SUM(Izdato)", string.Empty));
             }
 
-            int RAZLLL = KOL - IZD;
-            if (RAZLLL == 0)
+            int RAZL = KOL - IZD;
+            if (RAZL == 0)
             {
                 #region Svirac
                 try
@@ -1330,9 +1330,9 @@ namespace ZendeRio
         private void Prebaci(int BPr, int BInt, int GKnj, int BSkl, int ZSkl, int BRdok)
         {
             Greska = "ne";
-            string TableProwi = "";
-            string TableProwid = "";
-            string TableISE = "";
+            string SelectM = "";
+            string DeleteM = "";
+            string TablePrebaci = "";
             switch (Opcija)
             {
                 case 1:
@@ -1340,7 +1340,7 @@ namespace ZendeRio
                     // quantity, not the requested one. Column aliases must equal destination
                     // column names because the bulk-copy mappings are built from the reader's
                     // names.
-                    TableProwi = "DECLARE @BP int set @BP = " + BPr + " " + Environment.NewLine +
+                    SelectM = "DECLARE @BP int set @BP = " + BPr + " " + Environment.NewLine +
                                     "DECLARE @OdSkl int SET @OdSkl = " + BSkl + " " + Environment.NewLine +
                                     "DECLARE @ZaSkl int SET @ZaSkl = " + ZSkl + " " + Environment.NewLine +
                                     "DECLARE @GK int SET @GK = " + GKnj + " " + Environment.NewLine +
@@ -1353,20 +1353,20 @@ namespace ZendeRio
                                     "ORDER BY RB";
                     // The delete runs before the insert, so finishing the same document again
                     // replaces its remote lines instead of adding a second copy.
-                    TableProwid = "DECLARE @BP int set @BP = " + BPr + " " + Environment.NewLine +
+                    DeleteM = "DECLARE @BP int set @BP = " + BPr + " " + Environment.NewLine +
                                     "DECLARE @OdSkl int SET @OdSkl = " + BSkl + " " + Environment.NewLine +
                                     "DECLARE @ZaSkl int SET @ZaSkl = " + ZSkl + " " + Environment.NewLine +
                                     "DECLARE @GK int SET @GK = " + GKnj + " " + Environment.NewLine +
                                     "DECLARE @BI int SET @BI = " + BInt + " " + Environment.NewLine +
                                     "DECLARE @DT datetime SET @DT = @DTD" + Environment.NewLine +
                                     "DELETE FROM MOTPREMS WHERE BrojPoduzeca = @BP AND BrojOtprem = @BI AND GodinaKnj = @GK AND BrojSklad = @OdSkl";
-                    TableISE = "dbo.MOTPREMS";
+                    TablePrebaci = "dbo.MOTPREMS";
                     break;
                 case 2:
                     // Only this option also filters by DatumOtprem = @DT, both on the local select
                     // and on the remote delete. The document date therefore takes part in
                     // identifying its lines.
-                    TableProwi = "DECLARE @BP int set @BP = " + BPr + " " + Environment.NewLine +
+                    SelectM = "DECLARE @BP int set @BP = " + BPr + " " + Environment.NewLine +
                                     "DECLARE @OdSkl int SET @OdSkl = " + BSkl + " " + Environment.NewLine +
                                     "DECLARE @ZaSkl int SET @ZaSkl = " + ZSkl + " " + Environment.NewLine +
                                     "DECLARE @GK int SET @GK = " + GKnj + " " + Environment.NewLine +
@@ -1377,17 +1377,17 @@ namespace ZendeRio
                                     "FROM BOSkladisteS" + Environment.NewLine +
                                     "WHERE(BrojPoduzeca = @BP) AND(BrojInt = @BI) AND(Broj = @Broj) AND(GodinaKnj = @GK) AND(OdSkl = @OdSkl) AND(ZaSkl = @ZaSkl) AND(Izdato > 0) AND(DatumOtprem = @DT)" + Environment.NewLine +
                                     "ORDER BY RB";
-                    TableProwid = "DECLARE @BP int set @BP = " + BPr + " " + Environment.NewLine +
+                    DeleteM = "DECLARE @BP int set @BP = " + BPr + " " + Environment.NewLine +
                                     "DECLARE @OdSkl int SET @OdSkl = " + BSkl + " " + Environment.NewLine +
                                     "DECLARE @ZaSkl int SET @ZaSkl = " + ZSkl + " " + Environment.NewLine +
                                     "DECLARE @GK int SET @GK = " + GKnj + " " + Environment.NewLine +
                                     "DECLARE @BI int SET @BI = " + BInt + " " + Environment.NewLine +
                                     "DECLARE @DT datetime SET @DT = @DTD" + Environment.NewLine +
                                     "DELETE FROM ROTPREMS WHERE BrojPoduzeca = @BP AND BrojOtprem = @BI AND GodinaKnj = @GK AND BrojSklad = @OdSkl AND DatumOtprem = @DT";
-                    TableISE = "dbo.ROTPREMS";
+                    TablePrebaci = "dbo.ROTPREMS";
                     break;
                 case 3:
-                    TableProwi = "DECLARE @BP int set @BP = " + BPr + " " + Environment.NewLine +
+                    SelectM = "DECLARE @BP int set @BP = " + BPr + " " + Environment.NewLine +
                                     "DECLARE @OdSkl int SET @OdSkl = " + BSkl + " " + Environment.NewLine +
                                     "DECLARE @ZaSkl int SET @ZaSkl = " + ZSkl + " " + Environment.NewLine +
                                     "DECLARE @GK int SET @GK = " + GKnj + " " + Environment.NewLine +
@@ -1398,17 +1398,17 @@ namespace ZendeRio
                                     "FROM            BOSkladisteS " + Environment.NewLine +
                                     "WHERE(BrojPoduzeca = @BP) AND (BrojInt = @BI) AND(Broj = @Broj) AND (GodinaKnj = @GK) AND(OdSkl = @OdSkl) AND (ZaSkl = @ZaSkl) AND(Izdato > 0)" + Environment.NewLine +
                                     "ORDER BY RB";
-                    TableProwid = "DECLARE @BP int set @BP = " + BPr + " " + Environment.NewLine +
+                    DeleteM = "DECLARE @BP int set @BP = " + BPr + " " + Environment.NewLine +
                                     "DECLARE @OdSkl int SET @OdSkl = " + BSkl + " " + Environment.NewLine +
                                     "DECLARE @ZaSkl int SET @ZaSkl = " + ZSkl + " " + Environment.NewLine +
                                     "DECLARE @GK int SET @GK = " + GKnj + " " + Environment.NewLine +
                                     "DECLARE @BI int SET @BI = " + BInt + " " + Environment.NewLine +
                                     "DECLARE @DT datetime SET @DT = @DTD" + Environment.NewLine +
                                     "DELETE FROM MPRIMOPS WHERE BrojPoduzeca = @BP AND BrojPrimop = @BI AND GodinaKnj = @GK AND BrojSklad = @OdSkl";
-                    TableISE = "dbo.MPRIMOPS";
+                    TablePrebaci = "dbo.MPRIMOPS";
                     break;
                 case 4:
-                    TableProwi = "DECLARE @BP int set @BP = " + BPr + " " + Environment.NewLine +
+                    SelectM = "DECLARE @BP int set @BP = " + BPr + " " + Environment.NewLine +
                                     "DECLARE @OdSkl int SET @OdSkl = " + BSkl + " " + Environment.NewLine +
                                     "DECLARE @ZaSkl int SET @ZaSkl = " + ZSkl + " " + Environment.NewLine +
                                     "DECLARE @GK int SET @GK = " + GKnj + " " + Environment.NewLine +
@@ -1419,22 +1419,22 @@ namespace ZendeRio
                                     "FROM            BOSkladisteS " + Environment.NewLine +
                                     "WHERE(BrojPoduzeca = @BP) AND (BrojInt = @BI) AND(Broj = @Broj) AND (GodinaKnj = @GK) AND(OdSkl = @OdSkl) AND (ZaSkl = @ZaSkl) AND(Izdato > 0)" + Environment.NewLine +
                                     "ORDER BY RB";
-                    TableProwid = "DECLARE @BP int set @BP = " + BPr + " " + Environment.NewLine +
+                    DeleteM = "DECLARE @BP int set @BP = " + BPr + " " + Environment.NewLine +
                                     "DECLARE @OdSkl int SET @OdSkl = " + BSkl + " " + Environment.NewLine +
                                     "DECLARE @ZaSkl int SET @ZaSkl = " + ZSkl + " " + Environment.NewLine +
                                     "DECLARE @GK int SET @GK = " + GKnj + " " + Environment.NewLine +
                                     "DECLARE @BI int SET @BI = " + BInt + " " + Environment.NewLine +
                                     "DECLARE @DT datetime SET @DT = @DTD" + Environment.NewLine +
                                     "DELETE FROM MOtpremDiskontS WHERE BrojPoduzeca = @BP AND BrojOtprem = @BI AND GodinaKnj = @GK AND BrojSklad = @OdSkl";
-                    TableISE = "dbo.MOtpremDiskontS";
+                    TablePrebaci = "dbo.MOtpremDiskontS";
                     break;
             }
 
             // The select runs on the local connection and the delete and bulk copy run on the
             // remote one. Both connections must be open at the same time while the reader streams
             // rows into SqlBulkCopy.
-            SqlCommand cmdc = new SqlCommand(TableProwi, konl);
-            SqlCommand cmddq = new SqlCommand(TableProwid, konr);
+            SqlCommand cmdc = new SqlCommand(SelectM, konl);
+            SqlCommand cmddq = new SqlCommand(DeleteM, konr);
             // DTD travels as a string parameter and is assigned to a datetime variable in SQL, so
             // the server does the conversion. A value it cannot convert makes the command fail.
             cmdc.Parameters.AddWithValue("@DTD", DTD ?? "");
@@ -1469,7 +1469,7 @@ namespace ZendeRio
                 cmddq.Transaction = tran;
                 using (SqlBulkCopy copy = new SqlBulkCopy(konr, SqlBulkCopyOptions.Default, tran))
                 {
-                    copy.DestinationTableName = TableISE;
+                    copy.DestinationTableName = TablePrebaci;
                     // One mapping per selected column, source name to the same destination name.
                     // Adding a column to a select without a matching destination column makes
                     // WriteToServer fail.
@@ -1541,8 +1541,8 @@ namespace ZendeRio
         /// </summary>
         private void bgwZavrsi_DoWork(object sender, DoWorkEventArgs e)
         {
-            int BrBr = 0;
-            int EMEMM = 0;
+            int BrojZaglavlja = 0;
+            int BrojNeknjizenih = 0;
 
             string TableProv = "";
             string TableProvera = "";
@@ -1633,12 +1633,13 @@ namespace ZendeRio
             }
             try
             {
-                BrBr = (int)cmdc.ExecuteScalar();
-                // The posted check runs only when exactly one header matched. EMEMM stays 0
-                // otherwise, but that branch is not reached because BrBr decides first.
-                if (BrBr == 1)
+                BrojZaglavlja = (int)cmdc.ExecuteScalar();
+                // The posted check runs only when exactly one header matched. BrojNeknjizenih
+                // stays 0 otherwise, but that branch is not reached because BrojZaglavlja decides
+                // first.
+                if (BrojZaglavlja == 1)
                 {
-                    EMEMM = (int)cmdcc.ExecuteScalar();
+                    BrojNeknjizenih = (int)cmdcc.ExecuteScalar();
                 }
             }
             catch (Exception ex)
@@ -1659,12 +1660,12 @@ namespace ZendeRio
 
             if (Greska == "ne")
             {
-                // BrBr 1 with EMEMM 1 means the document is present and unposted, so the lines are
-                // copied. BrBr 1 with EMEMM 0 means it is posted. Any other count (0 or
-                // duplicates) is treated as missing.
-                if (BrBr == 1)
+                // BrojZaglavlja 1 with BrojNeknjizenih 1 means the document is present and
+                // unposted, so the lines are copied. BrojZaglavlja 1 with BrojNeknjizenih 0 means
+                // it is posted. Any other count (0 or duplicates) is treated as missing.
+                if (BrojZaglavlja == 1)
                 {
-                    if (EMEMM == 1)
+                    if (BrojNeknjizenih == 1)
                     {
                         // The company number is fixed at 1 and the bookkeeping year is the current
                         // calendar year, matching the values used by the local queries on this
@@ -1696,11 +1697,11 @@ namespace ZendeRio
             // An exception that ended DoWork (e.Error) fails the finish as Greska "da" does.
             if (Greska == "ne" && e.Error == null)
             {
-                string TableOdinaK = "";
+                string TableZaglavljeR = "";
                 // Targets the header table BOSkladiste (without the S suffix used for lines). It
                 // clears IzdajeSe and sets Zavrsena = 1 for this document and date, stamped with
                 // the current operator.
-                string TableOdlUp = "DECLARE @BP int SET @BP = 1" + Environment.NewLine +
+                string TableZaglavljeL = "DECLARE @BP int SET @BP = 1" + Environment.NewLine +
                                         "DECLARE @OdSkl int SET @OdSkl = " + OdSkl.ToString() + Environment.NewLine +
                                         "DECLARE @ZaSkl int SET @ZaSkl = " + ZaSkl.ToString() + Environment.NewLine +
                                         "DECLARE @GK int SET @GK = " + DateTime.Now.Year.ToString() + Environment.NewLine +
@@ -1715,7 +1716,7 @@ namespace ZendeRio
                     case 1:
                         // Each option writes the word 'Završen' into a different text column of
                         // its remote header table: Napomena, Narudžba or Opis.
-                        TableOdinaK = "DECLARE @BP int SET @BP = 1" + Environment.NewLine +
+                        TableZaglavljeR = "DECLARE @BP int SET @BP = 1" + Environment.NewLine +
                                     "DECLARE @OdSkl int SET @OdSkl = " + SSkl.ToString() + Environment.NewLine +
                                     "DECLARE @ZaSkl int SET @ZaSkl = " + ZaSkl.ToString() + Environment.NewLine +
                                     "DECLARE @GK int SET @GK = " + DateTime.Now.Year.ToString() + Environment.NewLine +
@@ -1724,7 +1725,7 @@ namespace ZendeRio
                                     "UPDATE MOTPREM SET Napomena = 'Završen' WHERE BrojPoduzeca = @BP AND GodinaKnj = @GK AND BrojSklad = @OdSkl AND ŠifraKom = @ZaSkl AND BrojOtprem = @BI";
                         break;
                     case 2:
-                        TableOdinaK = "DECLARE @BP int SET @BP = 1" + Environment.NewLine +
+                        TableZaglavljeR = "DECLARE @BP int SET @BP = 1" + Environment.NewLine +
                                     "DECLARE @OdSkl int SET @OdSkl = " + SSkl.ToString() + Environment.NewLine +
                                     "DECLARE @ZaSkl int SET @ZaSkl = " + ZaSkl.ToString() + Environment.NewLine +
                                     "DECLARE @GK int SET @GK = " + DateTime.Now.Year.ToString() + Environment.NewLine +
@@ -1733,7 +1734,7 @@ namespace ZendeRio
                                     "UPDATE ROTPREM SET Narudžba = 'Završen' WHERE BrojPoduzeca = @BP AND GodinaKnj = @GK AND BrojSklad = @OdSkl AND ŠifraKom = @ZaSkl AND DatumOtprem = @DT AND BrojOtprem = @BI";
                         break;
                     case 3:
-                        TableOdinaK = "DECLARE @BP int SET @BP = 1" + Environment.NewLine +
+                        TableZaglavljeR = "DECLARE @BP int SET @BP = 1" + Environment.NewLine +
                                     "DECLARE @OdSkl int SET @OdSkl = " + SSkl.ToString() + Environment.NewLine +
                                     "DECLARE @ZaSkl int SET @ZaSkl = " + ZaSkl.ToString() + Environment.NewLine +
                                     "DECLARE @GK int SET @GK = " + DateTime.Now.Year.ToString() + Environment.NewLine +
@@ -1742,7 +1743,7 @@ namespace ZendeRio
                                     "UPDATE MPRIMOP SET Opis = 'Završen' WHERE BrojPoduzeca = @BP AND GodinaKnj = @GK AND SifSklad1 = @OdSkl AND SifSklad2 = @ZaSkl AND BrojPrimop = @BI";
                         break;
                     case 4:
-                        TableOdinaK = "DECLARE @BP int SET @BP = 1" + Environment.NewLine +
+                        TableZaglavljeR = "DECLARE @BP int SET @BP = 1" + Environment.NewLine +
                                     "DECLARE @OdSkl int SET @OdSkl = " + SSkl.ToString() + Environment.NewLine +
                                     "DECLARE @ZaSkl int SET @ZaSkl = " + ZaSkl.ToString() + Environment.NewLine +
                                     "DECLARE @GK int SET @GK = " + DateTime.Now.Year.ToString() + Environment.NewLine +
@@ -1752,8 +1753,8 @@ namespace ZendeRio
                         break;
                 }
 
-                SqlCommand cmdupOdinaK = new SqlCommand(TableOdinaK, konr);
-                cmdupOdinaK.Parameters.AddWithValue("@DTD", DTD ?? "");
+                SqlCommand cmdupZaglavljeR = new SqlCommand(TableZaglavljeR, konr);
+                cmdupZaglavljeR.Parameters.AddWithValue("@DTD", DTD ?? "");
 
                 try
                 {
@@ -1766,7 +1767,7 @@ namespace ZendeRio
                 }
                 try
                 {
-                    cmdupOdinaK.ExecuteNonQuery();
+                    cmdupZaglavljeR.ExecuteNonQuery();
                 }
                 catch (Exception)
                 {
@@ -1786,9 +1787,9 @@ namespace ZendeRio
 
                 if (Greska == "ne")
                 {
-                    SqlCommand cmdupOdinaL = new SqlCommand(TableOdlUp, konl);
-                    cmdupOdinaL.Parameters.AddWithValue("@DTD", DTD ?? "");
-                    cmdupOdinaL.Parameters.AddWithValue("@OP", Operater ?? "");
+                    SqlCommand cmdupZaglavljeL = new SqlCommand(TableZaglavljeL, konl);
+                    cmdupZaglavljeL.Parameters.AddWithValue("@DTD", DTD ?? "");
+                    cmdupZaglavljeL.Parameters.AddWithValue("@OP", Operater ?? "");
 
                     try
                     {
@@ -1801,7 +1802,7 @@ namespace ZendeRio
                     }
                     try
                     {
-                        cmdupOdinaL.ExecuteNonQuery();
+                        cmdupZaglavljeL.ExecuteNonQuery();
                     }
                     catch (Exception)
                     {

@@ -682,9 +682,9 @@ select SifraMat, BarCode, NazivMat, Količina, Izdato from BOSkladisteS where Br
                             // The pages are separate copies of dtInit rows, not views of it, so
                             // they have to be updated apart. Here the match is on code only, and
                             // Količina is rewritten with kol.
-                            foreach (DataTable row in tabele)
+                            foreach (DataTable dt in tabele)
                             {
-                                foreach (DataRow red in row.Rows)
+                                foreach (DataRow red in dt.Rows)
                                 {
                                     if (red[0].ToString() == Sif && opc == "dodaj")
                                     {
@@ -805,7 +805,7 @@ select SifraMat, BarCode, NazivMat, Količina, Izdato from BOSkladisteS where Br
         private void btnSpremi_Click(object sender, EventArgs e)
         {
             Greska = "ne";
-            string Header = "";
+            string Sifra = "";
             int SqlKol = 0;
             int SqlIzd = 0;
 
@@ -848,7 +848,7 @@ select SifraMat, BarCode, NazivMat, Količina, Izdato from BOSkladisteS where Br
             {
                 if (Greska == "ne" && reader.Read())
                 {
-                    Header = reader["SifraMat"].ToString();
+                    Sifra = reader["SifraMat"].ToString();
                     SqlKol = Convert.ToInt32(reader["Količina"]);
                     SqlIzd = Convert.ToInt32(reader["Izdato"]);
                 }
@@ -880,13 +880,13 @@ select SifraMat, BarCode, NazivMat, Količina, Izdato from BOSkladisteS where Br
                 tbBC.Focus();
             }
 
-            if (Header != "" && Greska == "ne")
+            if (Sifra != "" && Greska == "ne")
             {
                 // A save is accepted only when 0 <= entered <= Količina. Example: Količina 10 and
                 // entry 12 give 10 - 12 < 0, so it is refused and the box is reset from the grid.
                 if (SqlKol - int.Parse(nudKolicina.Value.ToString()) >= 0 && int.Parse(nudKolicina.Value.ToString()) <= int.Parse(nudKolicina.Maximum.ToString()))
                 {
-                    DODAJ(Header, SqlKol, SqlIzd, int.Parse(nudKolicina.Value.ToString()), "izmijeni");
+                    DODAJ(Sifra, SqlKol, SqlIzd, int.Parse(nudKolicina.Value.ToString()), "izmijeni");
                 }
                 else
                 {
@@ -997,7 +997,7 @@ select SifraMat, BarCode, NazivMat, Količina, Izdato from BOSkladisteS where Br
             if((e.KeyCode == Keys.Return && tbBC.Text.Trim() != "") || (e.KeyCode == Keys.Return && tbBC.Text.Trim() != ""))
             {
                 Greska = "ne";
-                string Header = "";
+                string Sifra = "";
                 int SqlKol = 0;
                 int SqlIzd = 0;
                 SqlCommand cmdPretraga = new SqlCommand(
@@ -1029,7 +1029,7 @@ select SifraMat, BarCode, NazivMat, Količina, Izdato from BOSkladisteS where Br
                 {
                     if (Greska == "ne" && reader.Read())
                     {
-                        Header = reader["SifraMat"].ToString();
+                        Sifra = reader["SifraMat"].ToString();
                         SqlKol = Convert.ToInt32(reader["Količina"]);
                         SqlIzd = Convert.ToInt32(reader["Izdato"]);
                     }
@@ -1056,7 +1056,7 @@ select SifraMat, BarCode, NazivMat, Količina, Izdato from BOSkladisteS where Br
                     tbBC.Focus();
                 }
 
-                if (Header != "" && Greska == "ne")
+                if (Sifra != "" && Greska == "ne")
                 {
                     // At least one piece must still be open. Example: ordered 5 and issued 5 give
                     // 0 > 0, which is false, so the scan is refused and the grid jumps to that
@@ -1065,12 +1065,12 @@ select SifraMat, BarCode, NazivMat, Količina, Izdato from BOSkladisteS where Br
                     {
                         // Each scan adds exactly 1 through "dodaj", using the server's current
                         // Izdato as the base for the in-memory value.
-                        DODAJ(Header, SqlKol, SqlIzd, 1, "dodaj");
+                        DODAJ(Sifra, SqlKol, SqlIzd, 1, "dodaj");
                     }
                     else
                     {
                         MSG.ShowDialog("Pokušavate izdati više artikala nego je na računu!" + Environment.NewLine + "Vratite višak na policu!", Properties.Resources.nobc, Color.DarkRed, Properties.Resources.Stop64, "Stop!");
-                        IdiNaRed(Header);
+                        IdiNaRed(Sifra);
                         tbBC.Clear();
                         tbBC.Focus();
                     }
@@ -1105,13 +1105,13 @@ select SifraMat, BarCode, NazivMat, Količina, Izdato from BOSkladisteS where Br
         /// <summary>
         /// Runs on the worker thread. It checks the remote document header before copying lines.
         /// Opcija 1–4 picks the header table, and any other value leaves both SQL strings empty.
-        /// The header must exist exactly once (IZL == 1), and that same header must be unposted,
-        /// Knjižen = 0 (IND == 1), before Prebaci is called.
+        /// The header must exist exactly once (BrojZaglavlja == 1), and that same header must be
+        /// unposted, Knjižen = 0 (BrojNeknjizenih == 1), before Prebaci is called.
         /// </summary>
         private void bgwZavrsi_DoWork(object sender, DoWorkEventArgs e)
         {
-            int IZL = 0;
-            int IND = 0;
+            int BrojZaglavlja = 0;
+            int BrojNeknjizenih = 0;
 
             string SqlStr = "";
             string SqlStr2 = "";
@@ -1203,12 +1203,12 @@ select SifraMat, BarCode, NazivMat, Količina, Izdato from BOSkladisteS where Br
 
             try
             {
-                // IND is read only when exactly one header exists. Otherwise it stays 0 and the
-                // branches below report why.
-                IZL = (int)cmdMOP.ExecuteScalar();
-                if (IZL == 1)
+                // BrojNeknjizenih is read only when exactly one header exists. Otherwise it stays 0
+                // and the branches below report why.
+                BrojZaglavlja = (int)cmdMOP.ExecuteScalar();
+                if (BrojZaglavlja == 1)
                 {
-                    IND = (int)cmdMPR.ExecuteScalar();
+                    BrojNeknjizenih = (int)cmdMPR.ExecuteScalar();
                 }
             }
             catch (Exception ex)
@@ -1229,9 +1229,9 @@ select SifraMat, BarCode, NazivMat, Količina, Izdato from BOSkladisteS where Br
 
             if (Greska == "ne")
             {
-                if (IZL == 1)
+                if (BrojZaglavlja == 1)
                 {
-                    if (IND == 1)
+                    if (BrojNeknjizenih == 1)
                     {
                         // The booking year is the current year. The remote warehouse used here is
                         // OdSkl, while the header checks above used SSkl.
