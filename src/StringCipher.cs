@@ -24,13 +24,13 @@ namespace ZendeRio
             byte[] initVectorBytes = Encoding.UTF8.GetBytes(StringCipher.initVector);
             byte[] bytes = Encoding.UTF8.GetBytes(plainText);
             // There is no salt, so the same passphrase always yields the same 32-byte AES-256 key.
-            PasswordDeriveBytes passwordDeriveBytes = new PasswordDeriveBytes(passPhrase, (byte[])null);
+            PasswordDeriveBytes passwordDeriveBytes = new PasswordDeriveBytes(passPhrase, null);
             byte[] keyBytes = passwordDeriveBytes.GetBytes(32);
             RijndaelManaged rijndaelManaged = new RijndaelManaged();
             rijndaelManaged.Mode = CipherMode.CBC;
             ICryptoTransform encryptor = rijndaelManaged.CreateEncryptor(keyBytes, initVectorBytes);
             MemoryStream memoryStream = new MemoryStream();
-            CryptoStream cryptoStream = new CryptoStream((Stream)memoryStream, encryptor, CryptoStreamMode.Write);
+            CryptoStream cryptoStream = new CryptoStream(memoryStream, encryptor, CryptoStreamMode.Write);
             cryptoStream.Write(bytes, 0, bytes.Length);
             // This writes the padded last block. Without it the output would lack its final block.
             cryptoStream.FlushFinalBlock();
@@ -49,13 +49,13 @@ namespace ZendeRio
             // ASCII and UTF8 give the same bytes for this IV, so it matches the one Encrypt uses.
             byte[] bytes = Encoding.ASCII.GetBytes(StringCipher.initVector);
             byte[] buffer = Convert.FromBase64String(cipherText);
-            PasswordDeriveBytes passwordDeriveBytes = new PasswordDeriveBytes(passPhrase, (byte[])null);
+            PasswordDeriveBytes passwordDeriveBytes = new PasswordDeriveBytes(passPhrase, null);
             byte[] rgbKey = passwordDeriveBytes.GetBytes(32);
             RijndaelManaged rijndaelManaged = new RijndaelManaged();
             rijndaelManaged.Mode = CipherMode.CBC;
             ICryptoTransform decryptor = rijndaelManaged.CreateDecryptor(rgbKey, bytes);
             MemoryStream memoryStream = new MemoryStream(buffer);
-            CryptoStream cryptoStream = new CryptoStream((Stream)memoryStream, decryptor, CryptoStreamMode.Read);
+            CryptoStream cryptoStream = new CryptoStream(memoryStream, decryptor, CryptoStreamMode.Read);
             // Plaintext is never longer than its ciphertext, so this buffer is large enough. A
             // read may return less than is left, so it reads until the end; the count drops the
             // padding.
