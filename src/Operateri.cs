@@ -197,10 +197,9 @@ namespace ZendeRio
 
                 try
                 {
-                    int vazecih = 0;
                     // This holds the number of rows inserted. Zero means every remote Ime already
                     // exists locally.
-                    vazecih = upit.ExecuteNonQuery();
+                    int vazecih = upit.ExecuteNonQuery();
                     if (vazecih != 0) {
                         MSG.ShowDialog("Uspješno prebačeno " + vazecih.ToString() + ", molim provjerite!", Resources.beep,
                             Color.Blue, Resources.Information64, "Informacija");
@@ -467,7 +466,6 @@ namespace ZendeRio
         {
             Form prompt = new Form();
             // Minimum and maximum are equal, so the dialog always stays at 720 x 500.
-            prompt.MinimumSize = new Size(720, 500);
             prompt.MinimumSize = new Size(720, 500);
             prompt.MaximumSize = new Size(720, 500);
             prompt.FormBorderStyle = FormBorderStyle.None;

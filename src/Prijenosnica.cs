@@ -413,7 +413,7 @@ namespace ZendeRio
 
                 if (int.Parse(dgPrijenosnica.CurrentRow.Cells[4].Value.ToString()) > nudKolicina.Maximum)
                 {
-                    nudKolicina.Value = decimal.Parse(nudKolicina.Maximum.ToString());
+                    nudKolicina.Value = nudKolicina.Maximum;
                 }
                 else
                 {
@@ -483,7 +483,7 @@ namespace ZendeRio
 
             if (int.Parse(dgPrijenosnica.CurrentRow.Cells[4].Value.ToString()) > nudKolicina.Maximum)
             {
-                nudKolicina.Value = decimal.Parse(nudKolicina.Maximum.ToString());
+                nudKolicina.Value = nudKolicina.Maximum;
             }
             else
             {
@@ -586,8 +586,7 @@ namespace ZendeRio
                 {
                     if (RAZL == 0)
                     {
-                        int OdgPopZavrsi = 0;
-                        OdgPopZavrsi = Prompt.ShowDialog("Želite li završiti izdavanje dokumenta broj: " + OdSkl + "-" + BI + "/" + DateTime.Now.Year + "-" + ZaSkl + "?", "Da, želim.", "Ne, ne želim.");
+                        int OdgPopZavrsi = Prompt.ShowDialog("Želite li završiti izdavanje dokumenta broj: " + OdSkl + "-" + BI + "/" + DateTime.Now.Year + "-" + ZaSkl + "?", "Da, želim.", "Ne, ne želim.");
                         if (OdgPopZavrsi == 1)
                         {
                             Razlike = "nema";
@@ -619,8 +618,7 @@ namespace ZendeRio
                     }
                     else if (RAZL > 0)
                     {
-                        int OdgPopZavrsi = 0;
-                        OdgPopZavrsi = Prompt.ShowDialog("Dokument koji pokušavate zaključiti nije u potpunosti završen!" + Environment.NewLine + "Isti se razlikuje u: " + RAZL + " komada." + Environment.NewLine + "Želite li završiti izdavanje dokumenta broj: " + OdSkl + "-" + BI + "/" + DateTime.Now.Year + "-" + ZaSkl + "?", "Da, želim.", "Ne, ne želim.");
+                        int OdgPopZavrsi = Prompt.ShowDialog("Dokument koji pokušavate zaključiti nije u potpunosti završen!" + Environment.NewLine + "Isti se razlikuje u: " + RAZL + " komada." + Environment.NewLine + "Želite li završiti izdavanje dokumenta broj: " + OdSkl + "-" + BI + "/" + DateTime.Now.Year + "-" + ZaSkl + "?", "Da, želim.", "Ne, ne želim.");
                         if (OdgPopZavrsi == 1)
                         {
                             Razlike = "ima";
@@ -849,14 +847,14 @@ namespace ZendeRio
                                 // The in-memory row is found by both material code and requested
                                 // quantity, compared as text. A line whose Količina differs from
                                 // kol is not updated here, even if its code matches.
-                                if (dr["SifraMat"].ToString() == Sif && dr["Količina"].ToString() == (kol).ToString() && opc == "dodaj")
+                                if (dr["SifraMat"].ToString() == Sif && dr["Količina"].ToString() == kol.ToString() && opc == "dodaj")
                                 {
                                     // Uses the izd read just before the update instead of
                                     // re-reading the row. Example: izd 4 and dod 1 give 5, the
                                     // same value the database now holds.
                                     dr["Izdato"] = izd + dod;
                                 }
-                                else if (dr["SifraMat"].ToString() == Sif && dr["Količina"].ToString() == (kol).ToString() && opc == "izmijeni")
+                                else if (dr["SifraMat"].ToString() == Sif && dr["Količina"].ToString() == kol.ToString() && opc == "izmijeni")
                                 {
                                     dr["Izdato"] = dod;
                                 }
@@ -891,7 +889,7 @@ namespace ZendeRio
                         // Value from the grid.
                         if (int.Parse(dgPrijenosnica.Rows[RowID].Cells[4].Value.ToString()) > nudKolicina.Maximum)
                         {
-                            nudKolicina.Value = decimal.Parse(nudKolicina.Maximum.ToString());
+                            nudKolicina.Value = nudKolicina.Maximum;
                         }
                         else
                         {
@@ -949,8 +947,7 @@ namespace ZendeRio
                 }
                 #endregion
 
-                int OdgPopZavrsi = 0;
-                OdgPopZavrsi = Prompt.ShowDialog("Svi artikli sa dokumenta su izdati!" + Environment.NewLine + "Želite li završiti izdavanje dokumenta broj: " + OdSkl + "-" + BI + "/" + DateTime.Now.Year + "-" + ZaSkl + "?", "Da, želim.", "Ne, ne želim.");
+                int OdgPopZavrsi = Prompt.ShowDialog("Svi artikli sa dokumenta su izdati!" + Environment.NewLine + "Želite li završiti izdavanje dokumenta broj: " + OdSkl + "-" + BI + "/" + DateTime.Now.Year + "-" + ZaSkl + "?", "Da, želim.", "Ne, ne želim.");
                 if (OdgPopZavrsi == 1)
                 {
                     Deactivate += Prijenosnica_Deactivate;
@@ -975,7 +972,7 @@ namespace ZendeRio
         /// </summary>
         private void tbBC_KeyDown(object sender, KeyEventArgs e)
         {
-            if ((e.KeyCode == Keys.Return && tbBC.Text.Trim() != "") || (e.KeyCode == Keys.Return && tbBC.Text.Trim() != ""))
+            if (e.KeyCode == Keys.Return && tbBC.Text.Trim() != "")
             {
                 Greska = "ne";
                 string Sifra = "";
@@ -1153,7 +1150,7 @@ namespace ZendeRio
                     MSG.ShowDialog("Pokušavate izdati više artikala nego je na računu!" + Environment.NewLine + "Vratite višak na policu!", Properties.Resources.nobc, Color.DarkRed, Properties.Resources.Stop64, "Stop!");
                     if (int.Parse(dgPrijenosnica.CurrentRow.Cells[4].Value.ToString()) > nudKolicina.Maximum)
                     {
-                        nudKolicina.Value = decimal.Parse(nudKolicina.Maximum.ToString());
+                        nudKolicina.Value = nudKolicina.Maximum;
                     }
                     else
                     {
@@ -1187,7 +1184,7 @@ namespace ZendeRio
         /// </summary>
         private void nudKolicina_KeyDown(object sender, KeyEventArgs e)
         {
-            if ((e.KeyCode == Keys.Return && e.KeyCode == Keys.Return) || e.KeyData == Keys.Tab)
+            if (e.KeyCode == Keys.Return || e.KeyData == Keys.Tab)
             {
                 btnSpremi.Focus();
             }
@@ -1200,7 +1197,7 @@ namespace ZendeRio
 
                 if (int.Parse(dgPrijenosnica.CurrentRow.Cells[4].Value.ToString()) > nudKolicina.Maximum)
                 {
-                    nudKolicina.Value = decimal.Parse(nudKolicina.Maximum.ToString());
+                    nudKolicina.Value = nudKolicina.Maximum;
                 }
                 else
                 {
@@ -1223,7 +1220,7 @@ namespace ZendeRio
 
                 if (int.Parse(dgPrijenosnica.CurrentRow.Cells[4].Value.ToString()) > nudKolicina.Maximum)
                 {
-                    nudKolicina.Value = decimal.Parse(nudKolicina.Maximum.ToString());
+                    nudKolicina.Value = nudKolicina.Maximum;
                 }
                 else
                 {
@@ -1246,7 +1243,7 @@ namespace ZendeRio
 
                 if (int.Parse(dgPrijenosnica.CurrentRow.Cells[4].Value.ToString()) > nudKolicina.Maximum)
                 {
-                    nudKolicina.Value = decimal.Parse(nudKolicina.Maximum.ToString());
+                    nudKolicina.Value = nudKolicina.Maximum;
                 }
                 else
                 {
@@ -1475,7 +1472,7 @@ namespace ZendeRio
                     // WriteToServer fail.
                     for (int i = 0; i < dr.FieldCount; i++)
                     {
-                        copy.ColumnMappings.Add(dr.GetName(i).ToString(), dr.GetName(i).ToString());
+                        copy.ColumnMappings.Add(dr.GetName(i), dr.GetName(i));
                     }
                     try
                     {
@@ -1670,7 +1667,7 @@ namespace ZendeRio
                         // The company number is fixed at 1 and the bookkeeping year is the current
                         // calendar year, matching the values used by the local queries on this
                         // screen.
-                        Prebaci(1, BI, int.Parse(DateTime.Now.Year.ToString()), OdSkl, ZaSkl, Broj);
+                        Prebaci(1, BI, DateTime.Now.Year, OdSkl, ZaSkl, Broj);
                     }
                     else
                     {

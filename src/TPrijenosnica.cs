@@ -448,7 +448,7 @@ select SifraMat, BarCode, NazivMat, Količina, Izdato from BOSkladisteS where Br
                 nudKolicina.Maximum = int.Parse(dgSpisak.CurrentRow.Cells[3].Value.ToString());
                 if (int.Parse(dgSpisak.CurrentRow.Cells[4].Value.ToString()) > nudKolicina.Maximum)
                 {
-                    nudKolicina.Value = Decimal.Parse(nudKolicina.Maximum.ToString());
+                    nudKolicina.Value = nudKolicina.Maximum;
                 }
                 else
                 {
@@ -513,7 +513,7 @@ select SifraMat, BarCode, NazivMat, Količina, Izdato from BOSkladisteS where Br
             dgSpisak.Enabled = true;
             if (int.Parse(dgSpisak.CurrentRow.Cells[4].Value.ToString()) > nudKolicina.Maximum)
             {
-                nudKolicina.Value = Decimal.Parse(nudKolicina.Maximum.ToString());
+                nudKolicina.Value = nudKolicina.Maximum;
             }
             else
             {
@@ -537,7 +537,7 @@ select SifraMat, BarCode, NazivMat, Količina, Izdato from BOSkladisteS where Br
         {
             // Enter or Tab moves focus to Save rather than saving, so the quantity needs a second
             // confirmation. Escape cancels as Otkaži does.
-            if (e.KeyCode == Keys.Return || e.KeyCode == Keys.Return || e.KeyData == Keys.Tab)
+            if (e.KeyCode == Keys.Return || e.KeyData == Keys.Tab)
             {
                 btnSpremi.Focus();
             }
@@ -549,7 +549,7 @@ select SifraMat, BarCode, NazivMat, Količina, Izdato from BOSkladisteS where Br
                 dgSpisak.Enabled = true;
                 if (int.Parse(dgSpisak.CurrentRow.Cells[4].Value.ToString()) > nudKolicina.Maximum)
                 {
-                    nudKolicina.Value = Decimal.Parse(nudKolicina.Maximum.ToString());
+                    nudKolicina.Value = nudKolicina.Maximum;
                 }
                 else
                 {
@@ -581,7 +581,7 @@ select SifraMat, BarCode, NazivMat, Količina, Izdato from BOSkladisteS where Br
                 dgSpisak.Enabled = true;
                 if (int.Parse(dgSpisak.CurrentRow.Cells[4].Value.ToString()) > nudKolicina.Maximum)
                 {
-                    nudKolicina.Value = Decimal.Parse(nudKolicina.Maximum.ToString());
+                    nudKolicina.Value = nudKolicina.Maximum;
                 }
                 else
                 {
@@ -775,7 +775,6 @@ select SifraMat, BarCode, NazivMat, Količina, Izdato from BOSkladisteS where Br
                     tbBC.Clear();
                     tbBC.Focus();
                 }
-                Rez = 0;
                 // Prompt.ShowDialog returns 1 for the first button, "Da, želim.", and only then is
                 // finishing started.
                 Rez = Prompt.ShowDialog(
@@ -893,7 +892,7 @@ select SifraMat, BarCode, NazivMat, Količina, Izdato from BOSkladisteS where Br
                     MSG.ShowDialog("Pokušavate izdati više artikala nego je na računu!" + Environment.NewLine + "Vratite višak na policu!", Properties.Resources.nobc, Color.DarkRed, Properties.Resources.Stop64, "Stop!");
                     if (int.Parse(dgSpisak.CurrentRow.Cells[4].Value.ToString()) > nudKolicina.Maximum)
                     {
-                        nudKolicina.Value = Decimal.Parse(nudKolicina.Maximum.ToString());
+                        nudKolicina.Value = nudKolicina.Maximum;
                     }
                     else
                     {
@@ -974,7 +973,7 @@ select SifraMat, BarCode, NazivMat, Količina, Izdato from BOSkladisteS where Br
                 // Value is clamped to Maximum for the same reason as in SelectionChanged.
                 if (int.Parse(dgSpisak.Rows[rowIndex].Cells[4].Value.ToString()) > nudKolicina.Maximum)
                 {
-                    nudKolicina.Value = Decimal.Parse(nudKolicina.Maximum.ToString());
+                    nudKolicina.Value = nudKolicina.Maximum;
                 }
                 else
                 {
@@ -994,7 +993,7 @@ select SifraMat, BarCode, NazivMat, Količina, Izdato from BOSkladisteS where Br
         /// </summary>
         private void tbBC_KeyDown(object sender, KeyEventArgs e)
         {
-            if((e.KeyCode == Keys.Return && tbBC.Text.Trim() != "") || (e.KeyCode == Keys.Return && tbBC.Text.Trim() != ""))
+            if (e.KeyCode == Keys.Return && tbBC.Text.Trim() != "")
             {
                 Greska = "ne";
                 string Sifra = "";
@@ -1235,7 +1234,7 @@ select SifraMat, BarCode, NazivMat, Količina, Izdato from BOSkladisteS where Br
                     {
                         // The booking year is the current year. The remote warehouse used here is
                         // OdSkl, while the header checks above used SSkl.
-                        Prebaci(1, BI, int.Parse(DateTime.Now.Year.ToString()), OdSkl, ZaSkl, Broj);
+                        Prebaci(1, BI, DateTime.Now.Year, OdSkl, ZaSkl, Broj);
                     }
                     else
                     {
@@ -1262,15 +1261,6 @@ select SifraMat, BarCode, NazivMat, Količina, Izdato from BOSkladisteS where Br
             // An exception that ended DoWork (e.Error) fails the finish as Greska "da" does.
             if (Greska == "ne" && e.Error == null)
             {
-                string tekst = "";
-                if (Razlike == "nema")
-                {
-                    tekst = "sve";
-                }
-                else if (Razlike == "ima")
-                {
-                    tekst = "nije";
-                }
                 string SqlStr = "";
                 string SqlStrReal = @"DECLARE @BP int SET @BP = 1" + Environment.NewLine +
                   "DECLARE @OdSkl int SET @OdSkl = " + OdSkl + Environment.NewLine +
@@ -1469,8 +1459,7 @@ select SifraMat, BarCode, NazivMat, Količina, Izdato from BOSkladisteS where Br
                 {
                     if (Razlika == 0)
                     {
-                        int Potvrda = 0;
-                        Potvrda = Prompt.ShowDialog(
+                        int Potvrda = Prompt.ShowDialog(
                             "Želite li završiti izdavanje dokumenta broj: " + OdSkl + "-" + BI + @"/" + DateTime.Now.Year + "-" + ZaSkl + "?",
                             "Da, želim.", "Ne, ne želim.");
                         if (Potvrda == 1)
@@ -1505,8 +1494,7 @@ select SifraMat, BarCode, NazivMat, Količina, Izdato from BOSkladisteS where Br
                         // A short document can still be closed after a second confirmation, which
                         // states the missing piece count. Example: ordered 10 and issued 7 report
                         // 3 pieces.
-                        int PotvrdaR = 0;
-                        PotvrdaR = Prompt.ShowDialog(
+                        int PotvrdaR = Prompt.ShowDialog(
                             "Dokument koji pokušavate zaključiti nije u potpunosti završen!" + Environment.NewLine +
                             "Isti se razlikuje u: " + Razlika + " komada." + Environment.NewLine +
                             "Želite li završiti izdavanje dokumenta broj: " + OdSkl + "-" + BI + @"/" + DateTime.Now.Year + "-" + ZaSkl + "?",
@@ -1710,7 +1698,7 @@ select SifraMat, BarCode, NazivMat, Količina, Izdato from BOSkladisteS where Br
                     // Mapiranje celija
                     for (int i = 0; i < readerUPO.FieldCount; i++)
                     {
-                        sbc.ColumnMappings.Add(readerUPO.GetName(i).ToString(), readerUPO.GetName(i).ToString());
+                        sbc.ColumnMappings.Add(readerUPO.GetName(i), readerUPO.GetName(i));
                     }
 
                     try
@@ -1857,7 +1845,7 @@ select SifraMat, BarCode, NazivMat, Količina, Izdato from BOSkladisteS where Br
                 dgSpisak.Enabled = true;
                 if (int.Parse(dgSpisak.CurrentRow.Cells[4].Value.ToString()) > nudKolicina.Maximum)
                 {
-                    nudKolicina.Value = Decimal.Parse(nudKolicina.Maximum.ToString());
+                    nudKolicina.Value = nudKolicina.Maximum;
                 }
                 else
                 {
@@ -1879,7 +1867,7 @@ select SifraMat, BarCode, NazivMat, Količina, Izdato from BOSkladisteS where Br
                 dgSpisak.Enabled = true;
                 if (int.Parse(dgSpisak.CurrentRow.Cells[4].Value.ToString()) > nudKolicina.Maximum)
                 {
-                    nudKolicina.Value = Decimal.Parse(nudKolicina.Maximum.ToString());
+                    nudKolicina.Value = nudKolicina.Maximum;
                 }
                 else
                 {
